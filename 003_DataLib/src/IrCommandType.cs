@@ -1,0 +1,11 @@
+namespace DataLib
+{
+    /// <summary>
+    /// Two command kinds, short and long.
+    /// </summary>
+    public enum IrCommandType
+    {
+        Small,
+        Long
+    }
+}

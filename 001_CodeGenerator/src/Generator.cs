@@ -385,7 +385,7 @@ namespace CodeGenerator
 					if (ObjLeft1 as string == "Переменная") 
 					{
 						//тип "Переменная"	
-						if( (ObjLeft2 as Variable).DataType == VariableDataType.Integer )
+						if( (ObjLeft2 as Variable).DataType == VariableDataType.Int )
 						{
 							stream.Write( GettingIntVarValueCode((ObjLeft2 as Variable).SlotAddress) );
 						}
@@ -430,7 +430,7 @@ namespace CodeGenerator
 							// with it or the parentheses break.
 							if (op != ifarray[ifarray.Count - 1])
 							{
-								if (script1.LogicType == LogicType.AND)
+								if (script1.LogicType == LogicType.Conjunction)
 								{
 									stream.Write(") && ");
 								}
@@ -459,7 +459,7 @@ namespace CodeGenerator
 							{
 								if(ObjRight1 is Device)
 								{
-									if((ObjRight2 as DeviceField).DataType == FieldDataType.ByteField)
+									if((ObjRight2 as DeviceField).DataType == FieldDataType.Int)
 									{
 										// The extra "(" opened here is closed after the right
 										// operand, giving "((pReceiveSMS(...) == 0 &&
@@ -480,7 +480,7 @@ namespace CodeGenerator
 									if ((ObjRight1 as string) == "Переменная") 
 									{
 										//тип "Переменная"	
-										if( (ObjRight2 as Variable).DataType == VariableDataType.Integer )
+										if( (ObjRight2 as Variable).DataType == VariableDataType.Int )
 										{
 											stream.Write("(" + SmsIfReceiveCode((ObjLeft2 as SMS).Message, (ObjLeft2 as SMS).PhoneNumber));
 											stream.Write(" && pTmpInt[0]" + GetIfOperationSign(op.SignOperation));
@@ -537,7 +537,7 @@ namespace CodeGenerator
 						// code, because the comparison is already complete.
 						if (op != ifarray[ifarray.Count - 1])
 						{
-							if (script1.LogicType == LogicType.AND)
+							if (script1.LogicType == LogicType.Conjunction)
 							{
 								stream.Write(") && ");
 							}
@@ -583,7 +583,7 @@ namespace CodeGenerator
 									if (ObjRight1 as string == "Переменная") 
 									{
 										//тип "Переменная"	
-										if( (ObjRight2 as Variable).DataType == VariableDataType.Integer )
+										if( (ObjRight2 as Variable).DataType == VariableDataType.Int )
 										{
 											datetimeLeft.Day = GettingIntVarValueCode((ObjRight2 as Variable).SlotAddress);
 										}
@@ -615,7 +615,7 @@ namespace CodeGenerator
 									if (ObjRight1 as string == "Переменная") 
 									{
 										//тип "Переменная"	
-										if( (ObjRight2 as Variable).DataType == VariableDataType.Integer )
+										if( (ObjRight2 as Variable).DataType == VariableDataType.Int )
 										{
 											datetimeLeft.Month = GettingIntVarValueCode((ObjRight2 as Variable).SlotAddress);
 										}
@@ -647,7 +647,7 @@ namespace CodeGenerator
 									if (ObjRight1 as string == "Переменная") 
 									{
 										//тип "Переменная"	
-										if( (ObjRight2 as Variable).DataType == VariableDataType.Integer )
+										if( (ObjRight2 as Variable).DataType == VariableDataType.Int )
 										{
 											datetimeLeft.Year = GettingIntVarValueCode((ObjRight2 as Variable).SlotAddress);
 										}
@@ -679,7 +679,7 @@ namespace CodeGenerator
 									if (ObjRight1 as string == "Переменная") 
 									{
 										//тип "Переменная"	
-										if( (ObjRight2 as Variable).DataType == VariableDataType.Integer )
+										if( (ObjRight2 as Variable).DataType == VariableDataType.Int )
 										{
 											datetimeLeft.Hour = GettingIntVarValueCode((ObjRight2 as Variable).SlotAddress);
 										}
@@ -711,7 +711,7 @@ namespace CodeGenerator
 									if (ObjRight1 as string == "Переменная") 
 									{
 										//тип "Переменная"	
-										if( (ObjRight2 as Variable).DataType == VariableDataType.Integer )
+										if( (ObjRight2 as Variable).DataType == VariableDataType.Int )
 										{
 											datetimeLeft.Minute = GettingIntVarValueCode((ObjRight2 as Variable).SlotAddress);
 										}
@@ -743,7 +743,7 @@ namespace CodeGenerator
 									if (ObjRight1 as string == "Переменная") 
 									{
 										//тип "Переменная"	
-										if( (ObjRight2 as Variable).DataType == VariableDataType.Integer )
+										if( (ObjRight2 as Variable).DataType == VariableDataType.Int )
 										{
 											datetimeLeft.Second = GettingIntVarValueCode((ObjRight2 as Variable).SlotAddress);
 										}
@@ -775,7 +775,7 @@ namespace CodeGenerator
 									if (ObjRight1 as string == "Переменная") 
 									{
 										//тип "Переменная"	
-										if( (ObjRight2 as Variable).DataType == VariableDataType.Integer )
+										if( (ObjRight2 as Variable).DataType == VariableDataType.Int )
 										{
 											datetimeLeft.DayOfWeek = GettingIntVarValueCode((ObjRight2 as Variable).SlotAddress);
 										}
@@ -819,11 +819,11 @@ namespace CodeGenerator
 						stream.Write( TimeCompareCode(datetimeLeft, currOperation) );
 						if (op != ifarray[ifarray.Count - 1])
 						{
-							if (script1.LogicType == LogicType.AND)
+							if (script1.LogicType == LogicType.Conjunction)
 							{
 								stream.Write(") && ");
 							}
-							else if (script1.LogicType == LogicType.OR)
+							else if (script1.LogicType == LogicType.Disjunction)
 							{
 								stream.Write(") || ");
 							}
@@ -849,7 +849,7 @@ namespace CodeGenerator
 					if ((ObjRight1 as string) == "Переменная") 
 					{
 						//тип "Переменная"	
-						if( (ObjRight2 as Variable).DataType == VariableDataType.Integer )
+						if( (ObjRight2 as Variable).DataType == VariableDataType.Int )
 						{
 							stream.Write( GettingIntVarValueCode((ObjRight2 as Variable).SlotAddress) );
 						}
@@ -878,7 +878,7 @@ namespace CodeGenerator
 				
 				if(op != ifarray[ifarray.Count - 1])
 				{
-					if(script1.LogicType == LogicType.AND)
+					if(script1.LogicType == LogicType.Conjunction)
 					{
 						stream.Write(") && ");
 					}
@@ -964,7 +964,7 @@ namespace CodeGenerator
 				if ((ObjLeft1 as string) == "Переменная") 
 				{
 					//тип "Переменная"	
-					if( (ObjLeft2 as Variable).DataType == VariableDataType.Integer )
+					if( (ObjLeft2 as Variable).DataType == VariableDataType.Int )
 					{
 						stream.Write( SettingIntVarValueCode((ObjLeft2 as Variable).SlotAddress) );
 					}
@@ -997,12 +997,12 @@ namespace CodeGenerator
 							// nor double writes only the value, with no assignment before it.
 							if(ObjRight1 is Device)
 							{
-								if((ObjRight2 as DeviceField).DataType == FieldDataType.ByteField)
+								if((ObjRight2 as DeviceField).DataType == FieldDataType.Int)
 								{
 									isIntParam = true;
 									stream.Write( "pTmpInt[1] = " );
 								}
-								else if((ObjRight2 as DeviceField).DataType == FieldDataType.DoubleField)
+								else if((ObjRight2 as DeviceField).DataType == FieldDataType.Float)
 								{
 									isIntParam = false;
 									stream.Write( "pTmpFlt[1] = " );
@@ -1014,7 +1014,7 @@ namespace CodeGenerator
 								if ((ObjRight1 as string) == "Переменная") 
 								{
 									//тип "Переменная"	
-									if( (ObjRight2 as Variable).DataType == VariableDataType.Integer )
+									if( (ObjRight2 as Variable).DataType == VariableDataType.Int )
 									{
 										isIntParam = true;
 										stream.Write( "pTmpInt[1] = " );
@@ -1083,7 +1083,7 @@ namespace CodeGenerator
 							if((ObjLeft1 as string) == "Переменная") 
 							{
 								//тип "Переменная"	
-								if( (ObjLeft2 as Variable).DataType == VariableDataType.Integer )
+								if( (ObjLeft2 as Variable).DataType == VariableDataType.Int )
 								{
 									stream.Write( GettingIntVarValueCode((ObjLeft2 as Variable).SlotAddress) );
 								}
@@ -1112,7 +1112,7 @@ namespace CodeGenerator
 							if((ObjLeft1 as string) == "Переменная") 
 							{
 								//тип "Переменная"	
-								if( (ObjLeft2 as Variable).DataType == VariableDataType.Integer )
+								if( (ObjLeft2 as Variable).DataType == VariableDataType.Int )
 								{
 									stream.Write( GettingIntVarValueCode((ObjLeft2 as Variable).SlotAddress) );
 								}
@@ -1142,7 +1142,7 @@ namespace CodeGenerator
 				if ((ObjRight1 as string) == "Переменная") 
 				{
 					//тип "Переменная"	
-					if( (ObjRight2 as Variable).DataType == VariableDataType.Integer )
+					if( (ObjRight2 as Variable).DataType == VariableDataType.Int )
 					{
 						stream.Write( GettingIntVarValueCode((ObjRight2 as Variable).SlotAddress) );
 					}
@@ -1171,7 +1171,7 @@ namespace CodeGenerator
 				{
 					if(ObjLeft1 is Device)
 					{
-						if((ObjLeft2 as DeviceField).DataType == FieldDataType.ByteField)
+						if((ObjLeft2 as DeviceField).DataType == FieldDataType.Int)
 						{
 							stream.Write("pTmpInt[0]");
 						}
@@ -1185,7 +1185,7 @@ namespace CodeGenerator
 						if ((ObjLeft1 as string) == "Переменная") 
 						{
 							//тип "Переменная"	
-							if( (ObjLeft2 as Variable).DataType == VariableDataType.Integer )
+							if( (ObjLeft2 as Variable).DataType == VariableDataType.Int )
 							{
 								stream.Write( "pTmpInt[0]" );
 							}

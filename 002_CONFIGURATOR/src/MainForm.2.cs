@@ -174,12 +174,12 @@ namespace CONFIGURATOR
 			if (o == null)
 			{
 				ccpScript script = new ccpScript();
-				script.Text = this.SourceControl.Text;
+				script.Text = SourceControl.Text;
 				DataBase.Add(script);
 			}
 			else
 			{
-				(o as ccpScript).Text = this.SourceControl.Text;
+				(o as ccpScript).Text = SourceControl.Text;
 			}
 			
 			// Any current file name other than "/" is saved over directly. With "/" the save
@@ -203,12 +203,12 @@ namespace CONFIGURATOR
 			if (o == null)
 			{
 				ccpScript script = new ccpScript();
-				script.Text = this.SourceControl.Text;
+				script.Text = SourceControl.Text;
 				DataBase.Add(script);
 			}
 			else
 			{
-				(o as ccpScript).Text = this.SourceControl.Text;
+				(o as ccpScript).Text = SourceControl.Text;
 			}
 			
 			// Save As always asks for a path. The window title and current file name change only
@@ -323,15 +323,15 @@ namespace CONFIGURATOR
 			if (o == null)
 			{
 				ccpScript script = new ccpScript();
-				script.Text = this.SourceControl.Text;
+				script.Text = SourceControl.Text;
 				DataBase.Add(script);
 			}
 			else
 			{
-				(o as ccpScript).Text = this.SourceControl.Text;
+				(o as ccpScript).Text = SourceControl.Text;
 			}
 
-			this.DataBase.Collection2Xml(Application.StartupPath+@"\PLC_Configuration.ld2");
+			DataBase.Collection2Xml(Application.StartupPath+@"\PLC_Configuration.ld2");
 
 			makeProgramForm mpf = new makeProgramForm();
 
@@ -417,7 +417,7 @@ namespace CONFIGURATOR
 			}
 			else
 			{
-				foreach (BaseObject obj in this.DataBase)
+				foreach (BaseObject obj in DataBase)
 				{
 					if (!(obj is Device))
 						continue;
@@ -549,9 +549,9 @@ namespace CONFIGURATOR
 				this.toolScriptName.Text = (DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).Name;
 				// The logic type is shown after the name as an "И" (AND) or "ИЛИ" (OR) marker. Any
 				// other type adds nothing.
-				if ((DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).LogicType == LogicType.andOp)
+				if ((DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).LogicType == LogicType.Conjunction)
 					this.toolScriptName.Text += "  (\"И\" сценарий)";
-				else if ((DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).LogicType == LogicType.orOp)
+				else if ((DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).LogicType == LogicType.Disjunction)
 					this.toolScriptName.Text += "  (\"ИЛИ\" сценарий)";
 			}
 
@@ -570,7 +570,7 @@ namespace CONFIGURATOR
 			mof.label += " ЕСЛИ";
 			if (mof.ShowDialog() == DialogResult.OK)
 			{
-				(this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray.Add(mof._operator);
+				(DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray.Add(mof._operator);
 			}
 			mof.Dispose();
 			this.updateScriptItems();
@@ -584,7 +584,7 @@ namespace CONFIGURATOR
 			// Message parameters are offered in the then operator only if some if operator is one
 			// of the received-message or parameter comparisons listed here. The else and
 			// double-click editors use the same test.
-			foreach(Operator op in (this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray)
+			foreach(Operator op in (DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray)
 			{
 				if (op.SignOperation == "получена" || op.SignOperation == "параметр равен" || op.SignOperation == "параметр не равен" || op.SignOperation == "параметр больше" || op.SignOperation == "параметр меньше")
 				{
@@ -594,7 +594,7 @@ namespace CONFIGURATOR
 			mof.label += " ТОГДА";
 			if (mof.ShowDialog() == DialogResult.OK)
 			{
-				(this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).thenArray.Add(mof._operator);
+				(DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).thenArray.Add(mof._operator);
 			}
 			mof.Dispose();
 			this.updateScriptItems();
@@ -605,7 +605,7 @@ namespace CONFIGURATOR
 		{
 			makeOperatorForm mof = new makeOperatorForm();
 			mof.IsIf = false;
-			foreach(Operator op in (this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray)
+			foreach(Operator op in (DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray)
 			{
 				if (op.SignOperation == "получена" || op.SignOperation == "параметр равен" || op.SignOperation == "параметр не равен" || op.SignOperation == "параметр больше" || op.SignOperation == "параметр меньше")
 				{
@@ -615,7 +615,7 @@ namespace CONFIGURATOR
 			mof.label += " ИНАЧЕ";
 			if (mof.ShowDialog() == DialogResult.OK)
 			{
-				(this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).elseArray.Add(mof._operator);
+				(DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).elseArray.Add(mof._operator);
 			}
 			mof.Dispose();
 			this.updateScriptItems();
@@ -700,7 +700,7 @@ namespace CONFIGURATOR
 				this.cmScriptIF.Items[4].Enabled = true;
 				// The operator is read at the list box index. This assumes the if list box shows
 				// the if array in the same order.
-				if((((this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray[this.IfListBox.SelectedIndex]as Operator)).Enabled)
+				if((((DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray[this.IfListBox.SelectedIndex]as Operator)).Enabled)
 					this.cmScriptIF.Items[2].Text = "Отключить";
 				else
 					this.cmScriptIF.Items[2].Text = "Включить";
@@ -740,7 +740,7 @@ namespace CONFIGURATOR
 				this.cmScriptThen.Items[2].Enabled = true;
 				this.cmScriptThen.Items[3].Enabled = true;
 				this.cmScriptThen.Items[4].Enabled = true;
-				if((((this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).thenArray[this.ThenListBox.SelectedIndex]as Operator)).Enabled)
+				if((((DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).thenArray[this.ThenListBox.SelectedIndex]as Operator)).Enabled)
 					this.cmScriptThen.Items[2].Text = "Отключить";
 				else
 					this.cmScriptThen.Items[2].Text = "Включить";
@@ -780,7 +780,7 @@ namespace CONFIGURATOR
 				this.cmScriptElse.Items[2].Enabled = true;
 				this.cmScriptElse.Items[3].Enabled = true;
 				this.cmScriptElse.Items[4].Enabled = true;
-				if((((this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).elseArray[this.ElseListBox.SelectedIndex]as Operator)).Enabled)
+				if((((DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).elseArray[this.ElseListBox.SelectedIndex]as Operator)).Enabled)
 					this.cmScriptElse.Items[2].Text = "Отключить";
 				else
 					this.cmScriptElse.Items[2].Text = "Включить";
@@ -811,10 +811,10 @@ namespace CONFIGURATOR
 			mof.IsIf= true;
 			// The dialog receives the stored operator object itself. The result is written back to
 			// the same index only on OK.
-			mof._operator = (this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray[this.IfListBox.SelectedIndex] as Operator;
+			mof._operator = (DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray[this.IfListBox.SelectedIndex] as Operator;
 			if (mof.ShowDialog() == DialogResult.OK)
 			{
-				(this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray[this.IfListBox.SelectedIndex] = mof._operator;
+				(DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray[this.IfListBox.SelectedIndex] = mof._operator;
 			}
 			this.updateScriptItems();	
 		}
@@ -825,17 +825,17 @@ namespace CONFIGURATOR
 			makeOperatorForm mof = new makeOperatorForm();
 			mof.label = "ТОГДА";
 			mof.IsIf= false;
-			foreach(Operator op in (this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray)
+			foreach(Operator op in (DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray)
 			{
 				if (op.SignOperation == "получена" || op.SignOperation == "параметр равен" || op.SignOperation == "параметр не равен" || op.SignOperation == "параметр больше" || op.SignOperation == "параметр меньше")
 				{
 					mof.ShowRcvSmsParam = true;
 				}
 			}
-			mof._operator = (this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).thenArray[this.ThenListBox.SelectedIndex] as Operator;
+			mof._operator = (DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).thenArray[this.ThenListBox.SelectedIndex] as Operator;
 			if (mof.ShowDialog() == DialogResult.OK)
 			{
-				(this.DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).thenArray[this.ThenListBox.SelectedIndex] = mof._operator;
+				(DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).thenArray[this.ThenListBox.SelectedIndex] = mof._operator;
 			}
 			this.updateScriptItems();	
 		}

@@ -4,15 +4,11 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
-using PCL2;
-using SimpLib;
 using ScintillaNet;
-using ScintillaNet.Configuration;
 
-using PCLSystem.CodeGenerator;
-using PCLSystem.Compiler;
-using PCLCompiler;
-using Language;
+using CodeGenerator;
+using CompilerLib;
+using LanguageLib;
 
 using DataLib;
 

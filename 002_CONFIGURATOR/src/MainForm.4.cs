@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using Language;
+using LanguageLib;
 using DataLib;
 
 namespace CONFIGURATOR
@@ -57,7 +57,7 @@ namespace CONFIGURATOR
 				// only when the dialog returns OK; the first selected item must exist, or indexing
 				// SelectedItems fails.
 				if(x.ShowDialog() == DialogResult.OK)
-					(DataBase.GetObjectByName((object)ScriptListBox.SelectedItems[0].Text) as Script).thenArray.Add(x._operator);
+					(DataBase.GetObjectByName(ScriptListBox.SelectedItems[0].Text) as Script).thenArray.Add(x._operator);
 				// The refresh runs on both OK and cancel, so the lists always reflect the script
 				// after the dialog closes.
 				x.Dispose();
@@ -118,7 +118,7 @@ namespace CONFIGURATOR
 				// The same as the THEN drop, except the operator is added to the elseArray of the
 				// selected script.
 				if(x.ShowDialog() == DialogResult.OK)
-					(DataBase.GetObjectByName((object)ScriptListBox.SelectedItems[0].Text) as Script).elseArray.Add(x._operator);
+					(DataBase.GetObjectByName(ScriptListBox.SelectedItems[0].Text) as Script).elseArray.Add(x._operator);
 				x.Dispose();
 				updateScriptItems();
 				updateItems();

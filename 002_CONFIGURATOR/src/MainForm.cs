@@ -11,7 +11,6 @@ using System.Threading;
 using System.Xml;
 using System.Xml.Serialization;
 using DataLib;
-using API;
 using ScintillaNet;
 
 
@@ -538,7 +537,7 @@ namespace CONFIGURATOR
                 // Every condition except the last gets the joining word for the script's logic
                 // type, " И" for AND and " ИЛИ" otherwise. For example, three AND conditions
                 // appear as "a И", "b И", "c".
-                if ((DataBase.GetObjectByName(ScriptListBox.SelectedItems[0].Text) as Script).LogicType == LogicType.AND)
+                if ((DataBase.GetObjectByName(ScriptListBox.SelectedItems[0].Text) as Script).LogicType == LogicType.Conjunction)
                 {
                     if (i + 1 == (DataBase.GetObjectByName(ScriptListBox.SelectedItems[0].Text) as Script).ifArray.Count)
                         IfListBox.Items.Add(((DataBase.GetObjectByName(ScriptListBox.SelectedItems[0].Text) as Script).ifArray[i] as Operator).GetString(DataBase));

@@ -756,7 +756,7 @@ namespace CONFIGURATOR
 						}
 						else
 						{
-							if ((d.Type.Fields[i] as DeviceField).FieldType == DataLib.FieldType.Trigger || (d.Type.Fields[i] as DeviceField).FieldType == DataLib.FieldType.Parameter)
+							if ((d.Type.Fields[i] as DeviceField).FieldType == DataLib.FieldType.Coil || (d.Type.Fields[i] as DeviceField).FieldType == DataLib.FieldType.HoldingRegister)
 							{
 								Left2Box.Items.Add((d.Type.Fields[i] as DeviceField).Name);
 							}
@@ -904,7 +904,7 @@ namespace CONFIGURATOR
 					// device allows only assign.
 					foreach(DeviceField f in d.Type.Fields)
 					{
-						if(Left2Box.SelectedItems[0].Name == f.Name && f.FieldType == DataLib.FieldType.Parameter)
+						if(Left2Box.SelectedItems[0].Name == f.Name && f.FieldType == DataLib.FieldType.HoldingRegister)
 						{
 							OperationBox.Items.Add("присвоить");
 							OperationBox.Items.Add("прибавить");

@@ -109,12 +109,12 @@ namespace CONFIGURATOR
 		private void новыйToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			// Everything is cleared only after confirmation, and No is the default button. The
-			// current file name is set to empty, and every script editing control is disabled
-			// until a script is selected.
+			// current file name is set to the unsaved marker "/", and every script editing control
+			// is disabled until a script is selected.
 			if (MessageBox.Show("Вы действительно хотите создать новую конфигурацию? Текущая будет потеряна!", "Подтверждение", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 			{
 				DataBase.Clear();
-				DataBase.CurrFileName = "";
+				DataBase.CurrFileName = "/";
 				this.updateItems();
 				this.updateScripts();
 				this.updateScriptItems();
@@ -140,11 +140,12 @@ namespace CONFIGURATOR
 		{
 			if (this.openFileDialogLd2.ShowDialog() == DialogResult.OK)
 			{
-				// The loader's result replaces the whole configuration. When it is null the views
-				// are not refreshed.
-				DataBase = DataBase.Xml2Collection(this.openFileDialogLd2.FileName);
-				if (DataBase != null)
+				// The loader's result replaces the whole configuration. When it is null the open
+				// project is kept and the views are not refreshed.
+				DataLib.DataBase loaded = DataBase.Xml2Collection(this.openFileDialogLd2.FileName);
+				if (loaded != null)
 				{
+					DataBase = loaded;
 					this.Text = this._ConfiProgramName + " - " + this.openFileDialogLd2.FileName;			
 					DataBase.CurrFileName = this.openFileDialogLd2.FileName.Clone().ToString();			
 					this.updateItems();

@@ -662,6 +662,25 @@ namespace CONFIGURATOR
 		// Событие "Просмотр лога-файла"
 		private void посмотретьToolStripMenuItem_Click(object sender, EventArgs e)
 		{
+			// The log is read from the working directory, where Service writes it, and shown in a
+			// read-only window.
+			try
+			{
+				Form logForm = new Form();
+				TextBox logBox = new TextBox();
+				logBox.Multiline = true;
+				logBox.ReadOnly = true;
+				logBox.ScrollBars = ScrollBars.Both;
+				logBox.Dock = DockStyle.Fill;
+				logBox.Text = System.IO.File.ReadAllText("CONF_logfile.txt");
+				logForm.Text = "Лог-файл";
+				logForm.Controls.Add(logBox);
+				logForm.Show();
+			}
+			catch (Exception exc)
+			{
+				MessageBox.Show(exc.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 		}
 
 		// Событие "Просмотр дерева лога в xml формате - файл tree.xml"
@@ -848,6 +867,19 @@ namespace CONFIGURATOR
 				// The controller's ethernet configuration is saved to the chosen file; on failure
 				// only the driver's error text is shown.
 				if (!Service.PCLDriver.GetEthernetConfig(sd.FileName))
+				{
+					MessageBox.Show(Service.PCLDriver.ErrorMessage);
+				}
+			}
+		}
+		
+		private void nodeListToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			if (saveNodeListDlg.ShowDialog() == DialogResult.OK)
+			{
+				// The controller's list of bus nodes is saved to the chosen file; on failure only
+				// the driver's error text is shown.
+				if (!Service.PCLDriver.GetNodeList(saveNodeListDlg.FileName))
 				{
 					MessageBox.Show(Service.PCLDriver.ErrorMessage);
 				}

@@ -253,7 +253,7 @@ namespace CONFIGURATOR
             // 
             // playPauseIconList
             // 
-            this.playPauseIconList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("playPauseIconList.ImageStream")));
+            for (int i = 0; i < 2; i++) this.playPauseIconList.Images.Add(new System.Drawing.Bitmap(16, 16));
             this.playPauseIconList.TransparentColor = System.Drawing.Color.Transparent;
             this.playPauseIconList.Images.SetKeyName(0, "player_pause.png");
             this.playPauseIconList.Images.SetKeyName(1, "player_play.png");
@@ -286,12 +286,12 @@ namespace CONFIGURATOR
             this.MainListView.ContextMenuStrip = this.cmEditDel;
             this.MainListView.GridLines = true;
             this.MainListView.Groups.AddRange(new System.Windows.Forms.ListViewGroup[] {
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("MainListView.Groups"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("MainListView.Groups1"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("MainListView.Groups2"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("MainListView.Groups3"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("MainListView.Groups4"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("MainListView.Groups5")))});
+            new System.Windows.Forms.ListViewGroup("listGroupDevices", "Устройства"),
+            new System.Windows.Forms.ListViewGroup("listGrVar", "Переменные"),
+            new System.Windows.Forms.ListViewGroup("listGrTms", "Таймеры"),
+            new System.Windows.Forms.ListViewGroup("listGrIrCmd", "ИК-команды"),
+            new System.Windows.Forms.ListViewGroup("listGrSmsMess", "СМС-сообщения"),
+            new System.Windows.Forms.ListViewGroup("listGrKeys", "Ключи")});
             this.MainListView.LargeImageList = this.imageList1;
             this.MainListView.MultiSelect = false;
             this.MainListView.Name = "MainListView";
@@ -392,7 +392,7 @@ namespace CONFIGURATOR
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            for (int i = 0; i < 8; i++) this.imageList1.Images.Add(new System.Drawing.Bitmap(16, 16));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "folder.png");
             this.imageList1.Images.SetKeyName(1, "mail_generic.png");
@@ -1382,6 +1382,7 @@ namespace CONFIGURATOR
             // 
             this.nodeListToolStripMenuItem.Name = "nodeListToolStripMenuItem";
             resources.ApplyResources(this.nodeListToolStripMenuItem, "nodeListToolStripMenuItem");
+            this.nodeListToolStripMenuItem.Click += new System.EventHandler(this.nodeListToolStripMenuItem_Click);
             // 
             // logicToolStripMenuItem
             // 

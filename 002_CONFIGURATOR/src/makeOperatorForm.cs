@@ -218,7 +218,7 @@ namespace CONFIGURATOR
 			// 
 			// icoList
 			// 
-			this.icoList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("icoList.ImageStream")));
+			for (int i = 0; i < 7; i++) this.icoList.Images.Add(new System.Drawing.Bitmap(16, 16));
 			this.icoList.TransparentColor = System.Drawing.Color.Transparent;
 			this.icoList.Images.SetKeyName(0, "folder.png");
 			this.icoList.Images.SetKeyName(1, "mail_generic.png");
@@ -626,6 +626,7 @@ namespace CONFIGURATOR
 							// through GetString(). Every other constant is stored as a string.
 							if (Left2Box.Items[Left2Box.SelectedIndices[0]].Text == "Дата" || Left2Box.Items[Left2Box.SelectedIndices[0]].Text == "Время")
 							{
+								SelectedDateTime = valueField as SpiderDateTime;
 								Right2Box.Items.Add((valueField as SpiderDateTime).GetString());
 								Right2Box.Items[Right2Box.Items.Count - 1].Selected = true;
 								listBox5_SelectedIndexChanged(sender, e);
@@ -1436,8 +1437,8 @@ namespace CONFIGURATOR
 				_operator.RightOperand1 = "Значение";
 				if (Left2Box.SelectedItems[0].Text == "Дата")
 				{
-					// This stores the SpiderDateTime object itself. It is set only when the date
-					// or time dialog returned OK.
+					// This stores the SpiderDateTime object itself. It is set when the date or
+					// time dialog returned OK, or from the stored value when editing.
 					_operator.RightOperand2 = SelectedDateTime;
 				}
 				else if (Left2Box.SelectedItems[0].Text == "Время")

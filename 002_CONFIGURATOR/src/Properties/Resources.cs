@@ -1,5 +1,5 @@
 // The program's images are not part of the sources: each one here is a blank placeholder
-// bitmap of the size the forms show it at.
+// bitmap. The dialogs' header background is a plain dark fill, so their white titles stay readable.
 using System.Drawing;
 
 namespace CONFIGURATOR.Properties
@@ -9,6 +9,16 @@ namespace CONFIGURATOR.Properties
         private static Bitmap Blank(int width, int height)
         {
             return new Bitmap(width, height);
+        }
+
+        private static Bitmap Filled(int width, int height, Color color)
+        {
+            Bitmap bitmap = new Bitmap(width, height);
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.Clear(color);
+            }
+            return bitmap;
         }
 
         internal static Bitmap add { get { return Blank(16, 16); } }
@@ -34,7 +44,7 @@ namespace CONFIGURATOR.Properties
         internal static Bitmap player_record { get { return Blank(16, 16); } }
         internal static Bitmap player_stop { get { return Blank(16, 16); } }
         internal static Bitmap remove { get { return Blank(16, 16); } }
-        internal static Bitmap superblueback21 { get { return Blank(16, 16); } }
+        internal static Bitmap superblueback21 { get { return Filled(800, 80, Color.SteelBlue); } }
         internal static Bitmap up { get { return Blank(16, 16); } }
     }
 }

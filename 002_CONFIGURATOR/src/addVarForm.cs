@@ -1,0 +1,358 @@
+#region
+
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using CONFIGURATOR.Properties;
+using DataLib;
+using LanguageLib;
+
+#endregion
+
+namespace CONFIGURATOR
+{
+    public class addVarForm : Form
+    {
+        private Panel panel1;
+        private Label label4;
+        private PictureBox pictureBox1;
+        private TextBox NameBox;
+        private Label label1;
+        private Label label2;
+        private ComboBox TypeBox;
+        private Button button3;
+        private Button button2;
+        private Label label5;
+        private TextBox CommentBox;
+        private PictureBox pictureBox2;
+        public Variable VariableToShow;
+        private IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            panel1 = new Panel();
+            label4 = new Label();
+            pictureBox1 = new PictureBox();
+            NameBox = new TextBox();
+            label1 = new Label();
+            label2 = new Label();
+            TypeBox = new ComboBox();
+            button3 = new Button();
+            button2 = new Button();
+            label5 = new Label();
+            CommentBox = new TextBox();
+            pictureBox2 = new PictureBox();
+            panel1.SuspendLayout();
+            ((ISupportInitialize)(pictureBox1)).BeginInit();
+            ((ISupportInitialize)(pictureBox2)).BeginInit();
+            SuspendLayout();
+            // 
+            // panel1
+            // 
+            panel1.BackColor = Color.White;
+            panel1.BackgroundImage = Resources.superblueback21;
+            panel1.BackgroundImageLayout = ImageLayout.None;
+            panel1.BorderStyle = BorderStyle.FixedSingle;
+            panel1.Controls.Add(label4);
+            panel1.Controls.Add(pictureBox1);
+            panel1.Dock = DockStyle.Top;
+            panel1.Location = new Point(0, 0);
+            panel1.Name = "panel1";
+            panel1.Size = new Size(308, 63);
+            panel1.TabIndex = 11;
+            // 
+            // label4
+            // 
+            label4.AutoSize = true;
+            label4.BackColor = Color.Transparent;
+            label4.Font = new Font("Tahoma", 11F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
+            label4.ForeColor = Color.White;
+            label4.Location = new Point(12, 20);
+            label4.Name = "label4";
+            label4.Size = new Size(94, 18);
+            label4.TabIndex = 9;
+            label4.Text = "Переменная";
+            // 
+            // pictureBox1
+            // 
+            pictureBox1.BackColor = Color.Transparent;
+            pictureBox1.Dock = DockStyle.Right;
+            pictureBox1.Image = Resources.kcmpci1;
+            pictureBox1.Location = new Point(259, 0);
+            pictureBox1.Name = "pictureBox1";
+            pictureBox1.Padding = new Padding(5);
+            pictureBox1.Size = new Size(47, 61);
+            pictureBox1.SizeMode = PictureBoxSizeMode.CenterImage;
+            pictureBox1.TabIndex = 8;
+            pictureBox1.TabStop = false;
+            // 
+            // NameBox
+            // 
+            NameBox.Location = new Point(140, 87);
+            NameBox.MaxLength = 20;
+            NameBox.Name = "NameBox";
+            NameBox.Size = new Size(156, 20);
+            NameBox.TabIndex = 15;
+            NameBox.TextChanged += new System.EventHandler(txtBoxName_TextChanged);
+            // 
+            // label1
+            // 
+            label1.AutoSize = true;
+            label1.Location = new Point(18, 90);
+            label1.Name = "label1";
+            label1.Size = new Size(89, 13);
+            label1.TabIndex = 14;
+            label1.Text = "Имя переменной";
+            // 
+            // label2
+            // 
+            label2.AutoSize = true;
+            label2.Location = new Point(18, 117);
+            label2.Name = "label2";
+            label2.Size = new Size(68, 13);
+            label2.TabIndex = 30;
+            label2.Text = "Тип данных";
+            // 
+            // TypeBox
+            // 
+            TypeBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            TypeBox.Items.AddRange(new object[] {
+            "целая",
+            "вещественная"});
+            TypeBox.Location = new Point(140, 114);
+            TypeBox.Name = "TypeBox";
+            TypeBox.Size = new Size(156, 21);
+            TypeBox.TabIndex = 16;
+            // 
+            // button3
+            // 
+            button3.DialogResult = DialogResult.Cancel;
+            button3.Location = new Point(221, 293);
+            button3.Name = "button3";
+            button3.Size = new Size(75, 23);
+            button3.TabIndex = 19;
+            button3.Text = "Отмена";
+            button3.UseVisualStyleBackColor = true;
+            // 
+            // button2
+            // 
+            button2.DialogResult = DialogResult.OK;
+            button2.Location = new Point(140, 293);
+            button2.Name = "button2";
+            button2.Size = new Size(75, 23);
+            button2.TabIndex = 18;
+            button2.Text = "OK";
+            button2.UseVisualStyleBackColor = true;
+            button2.Click += new System.EventHandler(button2_Click);
+            // 
+            // label5
+            // 
+            label5.AutoSize = true;
+            label5.Location = new Point(18, 144);
+            label5.Name = "label5";
+            label5.Size = new Size(117, 13);
+            label5.TabIndex = 28;
+            label5.Text = "Описание переменной";
+            // 
+            // CommentBox
+            // 
+            CommentBox.Location = new Point(16, 160);
+            CommentBox.MaxLength = 200;
+            CommentBox.Multiline = true;
+            CommentBox.Name = "CommentBox";
+            CommentBox.Size = new Size(275, 86);
+            CommentBox.TabIndex = 17;
+            // 
+            // pictureBox2
+            // 
+            pictureBox2.Image = Resources.backline2;
+            pictureBox2.Location = new Point(-1, 267);
+            pictureBox2.Name = "pictureBox2";
+            pictureBox2.Size = new Size(795, 62);
+            pictureBox2.SizeMode = PictureBoxSizeMode.AutoSize;
+            pictureBox2.TabIndex = 29;
+            pictureBox2.TabStop = false;
+            // 
+            // addVarForm
+            // 
+            AcceptButton = button2;
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
+            BackColor = Color.White;
+            CancelButton = button3;
+            ClientSize = new Size(308, 328);
+            Controls.Add(label5);
+            Controls.Add(CommentBox);
+            Controls.Add(button3);
+            Controls.Add(button2);
+            Controls.Add(TypeBox);
+            Controls.Add(label2);
+            Controls.Add(NameBox);
+            Controls.Add(label1);
+            Controls.Add(panel1);
+            Controls.Add(pictureBox2);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = "addVarForm";
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            Text = "Переменная";
+            Load += new System.EventHandler(addVarForm_Load);
+            panel1.ResumeLayout(false);
+            panel1.PerformLayout();
+            ((ISupportInitialize)(pictureBox1)).EndInit();
+            ((ISupportInitialize)(pictureBox2)).EndInit();
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        public addVarForm()
+        {
+            InitializeComponent();
+            TypeBox.SelectedIndex = 0;
+        }
+
+        private void button2_Click(object sender, System.EventArgs e)
+        {
+            // Виртуальный адрес и номер слота: целые и вещественные переменные лежат в своих областях
+            VariableDataType type = TypeBox.SelectedIndex == 1 ? VariableDataType.Float : VariableDataType.Int;
+            int start = type == VariableDataType.Int ? MainForm.Service.INT_start : MainForm.Service.FLT_start;
+            int count = type == VariableDataType.Int ? MainForm.Service.INT_count : MainForm.Service.FLT_count;
+            for (int i = start; i < start + count; i++)
+            {
+                bool en = false;
+                foreach (BaseObject Vv in MainForm.DataBase)
+                {
+                    if (!(Vv is Variable))
+                        continue;
+                    if ((Vv as Variable).DataType == type && (Vv as Variable).Address == i)
+                        en = true;
+                }
+                if (en)
+                    continue;
+                address = i;
+                break;
+            }
+            slotaddress = address - start;
+
+
+            if (NameBox.Text == "")
+            {
+                MessageBox.Show("Имя переменной не должно быть пустым", "Ошибка", MessageBoxButtons.OK,
+                                MessageBoxIcon.Exclamation);
+                DialogResult = DialogResult.None;
+                NameBox.BackColor = Color.FromArgb(255, 192, 192);
+            }
+            else if (dublicateName)
+            {
+                MessageBox.Show("Элемент с таким именем уже зарегистрирован", "Ошибка", MessageBoxButtons.OK,
+                                MessageBoxIcon.Exclamation);
+                DialogResult = DialogResult.None;
+            }
+            else if (newVariableForm == true && address == -1)
+            {
+                MessageBox.Show("Нет свободных адресов для переменной. Количество переменных исчерпано!", "Ошибка", MessageBoxButtons.OK,
+                                MessageBoxIcon.Exclamation);
+                DialogResult = DialogResult.None;
+            }
+            else
+            {
+                foreach (string s in LangCodeConstants.SysConsts)
+                {
+                    if (s == NameBox.Text)
+                    {
+                        MessageBox.Show("Имя совпадает с системной константой!", "Ошибка", MessageBoxButtons.OK,
+                                        MessageBoxIcon.Exclamation);
+                        DialogResult = DialogResult.None;
+                        return;
+                    }
+                }
+                bool numCheck = true;
+                try
+                {
+                    System.Convert.ToDouble(NameBox.Text);
+                }
+                catch
+                {
+                    numCheck = false;
+                }
+                if (numCheck)
+                {
+                    MessageBox.Show("Имя не должно быть числом!", "Ошибка", MessageBoxButtons.OK,
+                                    MessageBoxIcon.Exclamation);
+                    DialogResult = DialogResult.None;
+                }
+                else
+                {
+                    if (newVariableForm)
+                        MainForm.DataBase.Add(new Variable(NameBox.Text, address, slotaddress, type, CommentBox.Text));
+                    else
+                    {
+                        if (VariableToShow.Name != NameBox.Text)
+                        {
+                            foreach (object o in MainForm.DataBase)
+                                if (o is DataLib.Script)
+                                    (o as DataLib.Script).FindAndChangeName(VariableToShow.Name, NameBox.Text);
+                        }
+
+                        VariableToShow.Name = NameBox.Text;
+                        VariableToShow.Comment = CommentBox.Text;
+                    }
+                }
+            }
+        }
+
+        private void txtBoxName_TextChanged(object sender, System.EventArgs e)
+        {
+            if (MainForm.DataBase.ContainName(NameBox.Text))
+            {
+                if (!newVariableForm)
+                    if (NameBox.Text == VariableToShow.Name)
+                    {
+                        NameBox.BackColor = Color.White;
+                        dublicateName = false;
+                        return;
+                    }
+                NameBox.BackColor = Color.FromArgb(255, 192, 192);
+                dublicateName = true;
+            }
+            else
+            {
+                NameBox.BackColor = Color.White;
+                dublicateName = false;
+            }
+        }
+
+        #region CODE
+        private bool dublicateName = false;
+        private int address = -1;
+        private int slotaddress = -1;
+        public bool newVariableForm = true;
+
+        /// <summary>
+        /// VariableToShow and newVariableForm must be set before the form is shown. The type of an
+        /// existing variable is not changed here, since its address lies in that type's area.
+        /// </summary>
+        private void addVarForm_Load(object sender, System.EventArgs e)
+        {
+            if (!newVariableForm)
+            {
+                NameBox.Text = VariableToShow.Name;
+                CommentBox.Text = VariableToShow.Comment;
+                TypeBox.SelectedIndex = VariableToShow.DataType == VariableDataType.Float ? 1 : 0;
+                TypeBox.Enabled = false;
+            }
+        }
+        #endregion
+    }
+}

@@ -42,4 +42,50 @@ public class MainFormTests
             form.Dispose();
         }
     }
+
+    static T Field<T>(AccessForm form, string name)
+    {
+        return (T)typeof(AccessForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+    }
+
+    static void Call(AccessForm form, string name)
+    {
+        typeof(AccessForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+    }
+
+    // The access dialog writes PLC_Login.ini beside the host (Application.StartupPath) on connect
+    // and reads it back when it next loads. The statics that ReadLogin sets are put back after.
+    [Fact]
+    public void AccessSettingsComeBackFromLoginFile()
+    {
+        Type program = typeof(AccessForm).Assembly.GetType("CONFIGURATOR.program");
+        object[] statics = { program.GetField("PlcInterface").GetValue(null), program.GetField("PlcIpAddress").GetValue(null), program.GetField("PlcIpPort").GetValue(null) };
+        AccessForm saved = new AccessForm();
+        AccessForm read = new AccessForm();
+        try
+        {
+            Field<ComboBox>(saved, "cboLanguage").SelectedIndex = 0;
+            Field<ComboBox>(saved, "cboInterface").SelectedIndex = 1;
+            Field<TextBox>(saved, "txtIP").Text = "127.0.0.1:15234";
+            Field<TextBox>(saved, "txtPassword").Text = "abcd";
+            Field<TextBox>(saved, "txtNetPassword").Text = "secret";
+            Field<CheckBox>(saved, "checkBoxSavePassword").Checked = true;
+            Call(saved, "SaveLogin");
+            Call(read, "ReadLogin");
+            Assert.Equal("LAN", Field<ComboBox>(read, "cboInterface").Text);
+            Assert.Equal("127.0.0.1:15234", Field<TextBox>(read, "txtIP").Text);
+            Assert.Equal("abcd", Field<TextBox>(read, "txtPassword").Text);
+            Assert.Equal("secret", Field<TextBox>(read, "txtNetPassword").Text);
+            Assert.True(Field<CheckBox>(read, "checkBoxSavePassword").Checked);
+        }
+        finally
+        {
+            File.Delete(Application.StartupPath + "\\PLC_Login.ini");
+            program.GetField("PlcInterface").SetValue(null, statics[0]);
+            program.GetField("PlcIpAddress").SetValue(null, statics[1]);
+            program.GetField("PlcIpPort").SetValue(null, statics[2]);
+            saved.Dispose();
+            read.Dispose();
+        }
+    }
 }

@@ -624,7 +624,6 @@ namespace CONFIGURATOR
             // 
             // cmdConnect
             // 
-            this.cmdConnect.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.cmdConnect.Location = new System.Drawing.Point(12, 250);
             this.cmdConnect.Name = "cmdConnect";
             this.cmdConnect.Size = new System.Drawing.Size(151, 23);

@@ -410,8 +410,9 @@ namespace CONFIGURATOR
 		private void firmwaretestToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			// This sends the commit command directly, with no clear, write or verify step before
-			// it.
-			Service.PCLDriver.WriteFirmware();
+			// it; a failure shows only the driver's error text.
+			if (!Service.PCLDriver.WriteFirmware())
+				MessageBox.Show(Service.PCLDriver.ErrorMessage);
 		}
 
 		private void toolStripMenuItemSetDateTime_Click(object sender, System.EventArgs e)

@@ -88,7 +88,7 @@ namespace CONFIGURATOR
             // 
             pictureBox1.BackColor = Color.Transparent;
             pictureBox1.Dock = DockStyle.Right;
-            pictureBox1.Image = Resources.menu2;
+            pictureBox1.Image = Resources.edit;
             pictureBox1.Location = new Point(259, 0);
             pictureBox1.Name = "pictureBox1";
             pictureBox1.Padding = new Padding(5);

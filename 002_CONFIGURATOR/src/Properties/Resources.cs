@@ -1,5 +1,7 @@
 // The program's images are not part of the sources: each one here is a blank placeholder
 // bitmap. The dialogs' header background is a plain dark fill, so their white titles stay readable.
+// menu2, the context menus' background, is none: Mono paints a context menu with any background
+// image black, hiding its items.
 using System.Drawing;
 
 namespace CONFIGURATOR.Properties
@@ -40,7 +42,7 @@ namespace CONFIGURATOR.Properties
         internal static Bitmap key_icon { get { return Blank(16, 16); } }
         internal static Bitmap kfm3 { get { return Blank(16, 16); } }
         internal static Bitmap mail_generic { get { return Blank(16, 16); } }
-        internal static Bitmap menu2 { get { return Blank(16, 16); } }
+        internal static Bitmap menu2 { get { return null; } }
         internal static Bitmap player_record { get { return Blank(16, 16); } }
         internal static Bitmap player_stop { get { return Blank(16, 16); } }
         internal static Bitmap remove { get { return Blank(16, 16); } }

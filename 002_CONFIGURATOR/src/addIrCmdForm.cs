@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using CONFIGURATOR.Properties;
 using DataLib;
-using LanguageLib;
 
 #endregion
 
@@ -192,7 +191,6 @@ namespace CONFIGURATOR
             // 
             // button2
             // 
-            button2.DialogResult = DialogResult.OK;
             button2.Location = new Point(140, 347);
             button2.Name = "button2";
             button2.Size = new Size(75, 23);
@@ -274,92 +272,31 @@ namespace CONFIGURATOR
             TypeBox.SelectedIndex = 0;
         }
 
+        // The OK button carries no DialogResult: under Mono a button's DialogResult closes the
+        // dialog before its Click handler runs, so a refused name could not keep it open.
         private void button2_Click(object sender, System.EventArgs e)
         {
-            if (NameBox.Text == "")
-            {
-                MessageBox.Show("Имя команды не должно быть пустым", "Ошибка", MessageBoxButtons.OK,
-                                MessageBoxIcon.Exclamation);
-                DialogResult = DialogResult.None;
-                NameBox.BackColor = Color.FromArgb(255, 192, 192);
-            }
-            else if (dublicateName)
-            {
-                MessageBox.Show("Элемент с таким именем уже зарегистрирован", "Ошибка", MessageBoxButtons.OK,
-                                MessageBoxIcon.Exclamation);
-                DialogResult = DialogResult.None;
-            }
+            if (NameCheck.Refuses(NameBox, dublicateName, "Имя команды не должно быть пустым"))
+                return;
+            IrCommandType type = TypeBox.SelectedIndex == 1 ? IrCommandType.Long : IrCommandType.Small;
+            if (NewIRForm)
+                MainForm.DataBase.Add(new IRCommand(NameBox.Text, CommentBox.Text, DeviceBox.Text,
+                                                    (int)AddressBox.Value, type));
             else
             {
-                foreach (string s in LangCodeConstants.SysConsts)
-                {
-                    if (s == NameBox.Text)
-                    {
-                        MessageBox.Show("Имя совпадает с системной константой!", "Ошибка", MessageBoxButtons.OK,
-                                        MessageBoxIcon.Exclamation);
-                        DialogResult = DialogResult.None;
-                        return;
-                    }
-                }
-                bool numCheck = true;
-                try
-                {
-                    System.Convert.ToDouble(NameBox.Text);
-                }
-                catch
-                {
-                    numCheck = false;
-                }
-                if (numCheck)
-                {
-                    MessageBox.Show("Имя не должно быть числом!", "Ошибка", MessageBoxButtons.OK,
-                                    MessageBoxIcon.Exclamation);
-                    DialogResult = DialogResult.None;
-                }
-                else
-                {
-                    IrCommandType type = TypeBox.SelectedIndex == 1 ? IrCommandType.Long : IrCommandType.Small;
-                    if (NewIRForm)
-                        MainForm.DataBase.Add(new IRCommand(NameBox.Text, CommentBox.Text, DeviceBox.Text,
-                                                            (int)AddressBox.Value, type));
-                    else
-                    {
-                        if (IRToShow.Name != NameBox.Text)
-                        {
-                            foreach (object o in MainForm.DataBase)
-                                if (o is DataLib.Script)
-                                    (o as DataLib.Script).FindAndChangeName(IRToShow.Name, NameBox.Text);
-                        }
-
-                        IRToShow.Name = NameBox.Text;
-                        IRToShow.Comment = CommentBox.Text;
-                        IRToShow.DeviceName = DeviceBox.Text;
-                        IRToShow.Address = (int)AddressBox.Value;
-                        IRToShow.IrCommandType = type;
-                    }
-                }
+                NameCheck.RenameInScripts(IRToShow.Name, NameBox.Text);
+                IRToShow.Name = NameBox.Text;
+                IRToShow.Comment = CommentBox.Text;
+                IRToShow.DeviceName = DeviceBox.Text;
+                IRToShow.Address = (int)AddressBox.Value;
+                IRToShow.IrCommandType = type;
             }
+            DialogResult = DialogResult.OK;
         }
 
         private void txtBoxName_TextChanged(object sender, System.EventArgs e)
         {
-            if (MainForm.DataBase.ContainName(NameBox.Text))
-            {
-                if (!NewIRForm)
-                    if (NameBox.Text == IRToShow.Name)
-                    {
-                        NameBox.BackColor = Color.White;
-                        dublicateName = false;
-                        return;
-                    }
-                NameBox.BackColor = Color.FromArgb(255, 192, 192);
-                dublicateName = true;
-            }
-            else
-            {
-                NameBox.BackColor = Color.White;
-                dublicateName = false;
-            }
+            dublicateName = NameCheck.IsDuplicate(NameBox, NewIRForm ? null : IRToShow.Name);
         }
 
         #region CODE

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using CONFIGURATOR.Properties;
 using DataLib;
-using LanguageLib;
 
 #endregion
 
@@ -147,7 +146,6 @@ namespace CONFIGURATOR
             // 
             // button2
             // 
-            button2.DialogResult = DialogResult.OK;
             button2.Location = new Point(140, 293);
             button2.Name = "button2";
             button2.Size = new Size(75, 23);
@@ -224,70 +222,22 @@ namespace CONFIGURATOR
             LogicBox.SelectedIndex = 0;
         }
 
+        // The OK button carries no DialogResult: under Mono a button's DialogResult closes the
+        // dialog before its Click handler runs, so a refused name could not keep it open.
         private void button2_Click(object sender, System.EventArgs e)
         {
-            if (NameBox.Text == "")
-            {
-                MessageBox.Show("Имя сценария не должно быть пустым", "Ошибка", MessageBoxButtons.OK,
-                                MessageBoxIcon.Exclamation);
-                DialogResult = DialogResult.None;
-                NameBox.BackColor = Color.FromArgb(255, 192, 192);
-            }
-            else if (dublicateName)
-            {
-                MessageBox.Show("Элемент с таким именем уже зарегистрирован", "Ошибка", MessageBoxButtons.OK,
-                                MessageBoxIcon.Exclamation);
-                DialogResult = DialogResult.None;
-            }
-            else
-            {
-                foreach (string s in LangCodeConstants.SysConsts)
-                {
-                    if (s == NameBox.Text)
-                    {
-                        MessageBox.Show("Имя совпадает с системной константой!", "Ошибка", MessageBoxButtons.OK,
-                                        MessageBoxIcon.Exclamation);
-                        DialogResult = DialogResult.None;
-                        return;
-                    }
-                }
-                bool numCheck = true;
-                try
-                {
-                    System.Convert.ToDouble(NameBox.Text);
-                }
-                catch
-                {
-                    numCheck = false;
-                }
-                if (numCheck)
-                {
-                    MessageBox.Show("Имя не должно быть числом!", "Ошибка", MessageBoxButtons.OK,
-                                    MessageBoxIcon.Exclamation);
-                    DialogResult = DialogResult.None;
-                }
-                else
-                {
-                    // The caller adds the script to the database from these three values.
-                    nameScript = NameBox.Text;
-                    commentScript = CommentBox.Text;
-                    typeScript = LogicBox.SelectedIndex == 1 ? LogicType.Disjunction : LogicType.Conjunction;
-                }
-            }
+            if (NameCheck.Refuses(NameBox, dublicateName, "Имя сценария не должно быть пустым"))
+                return;
+            // The caller adds the script to the database from these three values.
+            nameScript = NameBox.Text;
+            commentScript = CommentBox.Text;
+            typeScript = LogicBox.SelectedIndex == 1 ? LogicType.Disjunction : LogicType.Conjunction;
+            DialogResult = DialogResult.OK;
         }
 
         private void txtBoxName_TextChanged(object sender, System.EventArgs e)
         {
-            if (MainForm.DataBase.ContainName(NameBox.Text))
-            {
-                NameBox.BackColor = Color.FromArgb(255, 192, 192);
-                dublicateName = true;
-            }
-            else
-            {
-                NameBox.BackColor = Color.White;
-                dublicateName = false;
-            }
+            dublicateName = NameCheck.IsDuplicate(NameBox, null);
         }
 
         private bool dublicateName = false;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using CONFIGURATOR.Properties;
 using DataLib;
-using LanguageLib;
 
 #endregion
 
@@ -164,7 +163,6 @@ namespace CONFIGURATOR
             // 
             // button2
             // 
-            button2.DialogResult = DialogResult.OK;
             button2.Location = new Point(140, 361);
             button2.Name = "button2";
             button2.Size = new Size(75, 23);
@@ -242,88 +240,27 @@ namespace CONFIGURATOR
             InitializeComponent();
         }
 
+        // The OK button carries no DialogResult: under Mono a button's DialogResult closes the
+        // dialog before its Click handler runs, so a refused name could not keep it open.
         private void button2_Click(object sender, System.EventArgs e)
         {
-            if (NameBox.Text == "")
-            {
-                MessageBox.Show("Имя СМС не должно быть пустым", "Ошибка", MessageBoxButtons.OK,
-                                MessageBoxIcon.Exclamation);
-                DialogResult = DialogResult.None;
-                NameBox.BackColor = Color.FromArgb(255, 192, 192);
-            }
-            else if (dublicateName)
-            {
-                MessageBox.Show("Элемент с таким именем уже зарегистрирован", "Ошибка", MessageBoxButtons.OK,
-                                MessageBoxIcon.Exclamation);
-                DialogResult = DialogResult.None;
-            }
+            if (NameCheck.Refuses(NameBox, dublicateName, "Имя СМС не должно быть пустым"))
+                return;
+            if (NewSmsForm)
+                MainForm.DataBase.Add(new SMS(NameBox.Text, CommentBox.Text, MessageTextBox.Text, PhoneBox.Text));
             else
             {
-                foreach (string s in LangCodeConstants.SysConsts)
-                {
-                    if (s == NameBox.Text)
-                    {
-                        MessageBox.Show("Имя совпадает с системной константой!", "Ошибка", MessageBoxButtons.OK,
-                                        MessageBoxIcon.Exclamation);
-                        DialogResult = DialogResult.None;
-                        return;
-                    }
-                }
-                bool numCheck = true;
-                try
-                {
-                    System.Convert.ToDouble(NameBox.Text);
-                }
-                catch
-                {
-                    numCheck = false;
-                }
-                if (numCheck)
-                {
-                    MessageBox.Show("Имя не должно быть числом!", "Ошибка", MessageBoxButtons.OK,
-                                    MessageBoxIcon.Exclamation);
-                    DialogResult = DialogResult.None;
-                }
-                else
-                {
-                    if (NewSmsForm)
-                        MainForm.DataBase.Add(new SMS(NameBox.Text, CommentBox.Text, MessageTextBox.Text, PhoneBox.Text));
-                    else
-                    {
-                        if (SmsToShow.Name != NameBox.Text)
-                        {
-                            foreach (object o in MainForm.DataBase)
-                                if (o is DataLib.Script)
-                                    (o as DataLib.Script).FindAndChangeName(SmsToShow.Name, NameBox.Text);
-                        }
-
-                        SmsToShow.Name = NameBox.Text;
-                        SmsToShow.Comment = CommentBox.Text;
-                        SmsToShow.SetAll(MessageTextBox.Text, PhoneBox.Text);
-                    }
-                }
+                NameCheck.RenameInScripts(SmsToShow.Name, NameBox.Text);
+                SmsToShow.Name = NameBox.Text;
+                SmsToShow.Comment = CommentBox.Text;
+                SmsToShow.SetAll(MessageTextBox.Text, PhoneBox.Text);
             }
+            DialogResult = DialogResult.OK;
         }
 
         private void txtBoxName_TextChanged(object sender, System.EventArgs e)
         {
-            if (MainForm.DataBase.ContainName(NameBox.Text))
-            {
-                if (!NewSmsForm)
-                    if (NameBox.Text == SmsToShow.Name)
-                    {
-                        NameBox.BackColor = Color.White;
-                        dublicateName = false;
-                        return;
-                    }
-                NameBox.BackColor = Color.FromArgb(255, 192, 192);
-                dublicateName = true;
-            }
-            else
-            {
-                NameBox.BackColor = Color.White;
-                dublicateName = false;
-            }
+            dublicateName = NameCheck.IsDuplicate(NameBox, NewSmsForm ? null : SmsToShow.Name);
         }
 
         #region CODE

@@ -122,7 +122,6 @@ namespace CONFIGURATOR
             // 
             // button2
             // 
-            button2.DialogResult = DialogResult.OK;
             button2.Location = new Point(140, 293);
             button2.Name = "button2";
             button2.Size = new Size(75, 23);
@@ -225,8 +224,9 @@ namespace CONFIGURATOR
             {
                 MessageBox.Show("Имя устройства не должно быть пустым", "Ошибка", MessageBoxButtons.OK,
                                 MessageBoxIcon.Exclamation);
-                // DialogResult.None cancels the OK set by the button, so the dialog stays open for
-                // correction.
+                // The OK button carries no DialogResult (under Mono it would close the dialog before
+                // this handler runs): a refusal leaves DialogResult.None and the dialog open for
+                // correction; only the accepting path sets OK.
                 DialogResult = DialogResult.None;
                 NameBox.BackColor = Color.FromArgb(255, 192, 192);
             }
@@ -287,6 +287,7 @@ namespace CONFIGURATOR
                         TimerToShow.Name = NameBox.Text;
                         TimerToShow.Comment = CommentBox.Text;
                     }
+                    DialogResult = DialogResult.OK;
                 }
             }
         }

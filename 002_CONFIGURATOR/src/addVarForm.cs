@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using CONFIGURATOR.Properties;
 using DataLib;
-using LanguageLib;
 
 #endregion
 
@@ -145,7 +144,6 @@ namespace CONFIGURATOR
             // 
             // button2
             // 
-            button2.DialogResult = DialogResult.OK;
             button2.Location = new Point(140, 293);
             button2.Name = "button2";
             button2.Size = new Size(75, 23);
@@ -222,6 +220,8 @@ namespace CONFIGURATOR
             TypeBox.SelectedIndex = 0;
         }
 
+        // The OK button carries no DialogResult: under Mono a button's DialogResult closes the
+        // dialog before its Click handler runs, so a refused name could not keep it open.
         private void button2_Click(object sender, System.EventArgs e)
         {
             // Виртуальный адрес и номер слота: целые и вещественные переменные лежат в своих областях
@@ -246,91 +246,28 @@ namespace CONFIGURATOR
             slotaddress = address - start;
 
 
-            if (NameBox.Text == "")
-            {
-                MessageBox.Show("Имя переменной не должно быть пустым", "Ошибка", MessageBoxButtons.OK,
-                                MessageBoxIcon.Exclamation);
-                DialogResult = DialogResult.None;
-                NameBox.BackColor = Color.FromArgb(255, 192, 192);
-            }
-            else if (dublicateName)
-            {
-                MessageBox.Show("Элемент с таким именем уже зарегистрирован", "Ошибка", MessageBoxButtons.OK,
-                                MessageBoxIcon.Exclamation);
-                DialogResult = DialogResult.None;
-            }
-            else if (newVariableForm == true && address == -1)
+            if (NameCheck.Refuses(NameBox, dublicateName, "Имя переменной не должно быть пустым"))
+                return;
+            if (newVariableForm && address == -1)
             {
                 MessageBox.Show("Нет свободных адресов для переменной. Количество переменных исчерпано!", "Ошибка", MessageBoxButtons.OK,
                                 MessageBoxIcon.Exclamation);
-                DialogResult = DialogResult.None;
+                return;
             }
+            if (newVariableForm)
+                MainForm.DataBase.Add(new Variable(NameBox.Text, address, slotaddress, type, CommentBox.Text));
             else
             {
-                foreach (string s in LangCodeConstants.SysConsts)
-                {
-                    if (s == NameBox.Text)
-                    {
-                        MessageBox.Show("Имя совпадает с системной константой!", "Ошибка", MessageBoxButtons.OK,
-                                        MessageBoxIcon.Exclamation);
-                        DialogResult = DialogResult.None;
-                        return;
-                    }
-                }
-                bool numCheck = true;
-                try
-                {
-                    System.Convert.ToDouble(NameBox.Text);
-                }
-                catch
-                {
-                    numCheck = false;
-                }
-                if (numCheck)
-                {
-                    MessageBox.Show("Имя не должно быть числом!", "Ошибка", MessageBoxButtons.OK,
-                                    MessageBoxIcon.Exclamation);
-                    DialogResult = DialogResult.None;
-                }
-                else
-                {
-                    if (newVariableForm)
-                        MainForm.DataBase.Add(new Variable(NameBox.Text, address, slotaddress, type, CommentBox.Text));
-                    else
-                    {
-                        if (VariableToShow.Name != NameBox.Text)
-                        {
-                            foreach (object o in MainForm.DataBase)
-                                if (o is DataLib.Script)
-                                    (o as DataLib.Script).FindAndChangeName(VariableToShow.Name, NameBox.Text);
-                        }
-
-                        VariableToShow.Name = NameBox.Text;
-                        VariableToShow.Comment = CommentBox.Text;
-                    }
-                }
+                NameCheck.RenameInScripts(VariableToShow.Name, NameBox.Text);
+                VariableToShow.Name = NameBox.Text;
+                VariableToShow.Comment = CommentBox.Text;
             }
+            DialogResult = DialogResult.OK;
         }
 
         private void txtBoxName_TextChanged(object sender, System.EventArgs e)
         {
-            if (MainForm.DataBase.ContainName(NameBox.Text))
-            {
-                if (!newVariableForm)
-                    if (NameBox.Text == VariableToShow.Name)
-                    {
-                        NameBox.BackColor = Color.White;
-                        dublicateName = false;
-                        return;
-                    }
-                NameBox.BackColor = Color.FromArgb(255, 192, 192);
-                dublicateName = true;
-            }
-            else
-            {
-                NameBox.BackColor = Color.White;
-                dublicateName = false;
-            }
+            dublicateName = NameCheck.IsDuplicate(NameBox, newVariableForm ? null : VariableToShow.Name);
         }
 
         #region CODE

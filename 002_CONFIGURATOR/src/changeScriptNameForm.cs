@@ -115,7 +115,6 @@ namespace CONFIGURATOR
             // 
             // button2
             // 
-            button2.DialogResult = DialogResult.OK;
             button2.Location = new Point(140, 150);
             button2.Name = "button2";
             button2.Size = new Size(75, 23);
@@ -169,40 +168,32 @@ namespace CONFIGURATOR
             InitializeComponent();
         }
 
+        // The OK button carries no DialogResult: under Mono a button's DialogResult closes the
+        // dialog before its Click handler runs, so a refused name could not keep it open.
         private void button2_Click(object sender, System.EventArgs e)
         {
             if (NameBox.Text == "")
             {
                 MessageBox.Show("Имя сценария не должно быть пустым", "Ошибка", MessageBoxButtons.OK,
                                 MessageBoxIcon.Exclamation);
-                DialogResult = DialogResult.None;
-                NameBox.BackColor = Color.FromArgb(255, 192, 192);
+                NameBox.BackColor = NameCheck.Refused;
             }
             else if (dublicateName)
             {
                 MessageBox.Show("Элемент с таким именем уже зарегистрирован", "Ошибка", MessageBoxButtons.OK,
                                 MessageBoxIcon.Exclamation);
-                DialogResult = DialogResult.None;
             }
             else
             {
                 name = NameBox.Text;
+                DialogResult = DialogResult.OK;
             }
         }
 
         private void txtBoxName_TextChanged(object sender, System.EventArgs e)
         {
             // The script's own name, shown on open, is not a duplicate; a copy opens with no name.
-            if (MainForm.DataBase.ContainName(NameBox.Text) && NameBox.Text != name)
-            {
-                NameBox.BackColor = Color.FromArgb(255, 192, 192);
-                dublicateName = true;
-            }
-            else
-            {
-                NameBox.BackColor = Color.White;
-                dublicateName = false;
-            }
+            dublicateName = NameCheck.IsDuplicate(NameBox, name);
         }
 
         private bool dublicateName = false;

@@ -134,7 +134,6 @@ namespace CONFIGURATOR
             // 
             // button2
             // 
-            button2.DialogResult = DialogResult.OK;
             button2.Location = new Point(140, 165);
             button2.Name = "button2";
             button2.Size = new Size(75, 23);
@@ -189,15 +188,18 @@ namespace CONFIGURATOR
             InitializeComponent();
         }
 
+        // The OK button carries no DialogResult: under Mono a button's DialogResult closes the
+        // dialog before its Click handler runs, so a refused value could not keep it open.
         private void button2_Click(object sender, EventArgs e)
         {
             if (!CheckValue())
             {
                 MessageBox.Show("Введите " + RangeText(), "Ошибка", MessageBoxButtons.OK,
                                 MessageBoxIcon.Exclamation);
-                DialogResult = DialogResult.None;
-                ValueBox.BackColor = Color.FromArgb(255, 192, 192);
+                ValueBox.BackColor = NameCheck.Refused;
             }
+            else
+                DialogResult = DialogResult.OK;
         }
 
         #region CODE

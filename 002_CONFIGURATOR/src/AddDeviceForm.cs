@@ -365,7 +365,7 @@ public class AddDeviceForm : Form
   private void AddDeviceForm_Load(object sender, System.EventArgs e)
 	{
         // A height of 370 cuts the form off above groupBox2 (top at 343), which hides the search
-        // panel until auto detection grows the form to 495.
+        // panel until auto detection grows the form down to its bottom.
         this.SetBounds(this.Location.X,this.Location.Y,this.Size.Width,370);
 		//заполняем список адресами;
 		for (int i=1; i<248; i++)
@@ -679,7 +679,8 @@ public class AddDeviceForm : Form
 					BtnOk.Enabled=false;
 					BtnCancel.Enabled=false;
 					//увеличиваем размер формы
-					this.SetBounds(this.Location.X,this.Location.Y,this.Size.Width,495);
+					// down to the search panel's scaled bottom, so that its Отмена shows at any font size
+					this.SetBounds(this.Location.X,this.Location.Y,this.Size.Width,this.Height-this.ClientSize.Height+groupBox2.Bottom);
 					//запускаем таймер ожидания устройства
 					DelayTimer.Start();
 				}

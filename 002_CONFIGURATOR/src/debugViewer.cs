@@ -357,7 +357,8 @@ namespace CONFIGURATOR
             {
                 procces.Start();
             }
-            else if (procces.ThreadState == ThreadState.Aborted || procces.ThreadState == ThreadState.Stopped)
+            // Mono reports an ended thread with combined flags ("Stopped, AbortRequested").
+            else if (!procces.IsAlive)
             {
                 procces = new Thread(DoWork);
                 procces.Start();
@@ -367,11 +368,12 @@ namespace CONFIGURATOR
         //остановка потока обновления данных дебаггера
         public void Stop()
         {
-            // Abort is repeated while the thread still reports Running, so that the row lists are
-            // not touched by DoWork while they are being changed.
-            while (procces.ThreadState == ThreadState.Running)
+            // The thread is aborted in any live state (it often waits in Invoke) and awaited, so
+            // that the row lists are not touched by DoWork while they are being changed.
+            if (procces.IsAlive)
             {
                 procces.Abort();
+                procces.Join();
             }
         }
 
@@ -406,8 +408,9 @@ namespace CONFIGURATOR
                 if (Thread.CurrentThread.ThreadState != ThreadState.Running) continue;
                 
                 //если выскачила ошибка не инициализации порта, то инициализируем
+                // With no port (0) there is nothing to open, so the rows show "Нет контроллера".
                 if (MainForm.Service.PCLDriver.ErrorMessage != null)
-                    if (MainForm.Service.PCLDriver.ErrorMessage.Contains("PORT"))
+                    if (MainForm.Service.PCLDriver.ErrorMessage.Contains("PORT") && portNum > 0)
                     {
                         MainForm.Service.PCLDriver.PortNum = portNum;
                         Thread.Sleep(100);

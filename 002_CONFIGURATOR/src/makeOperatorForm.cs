@@ -616,6 +616,15 @@ namespace CONFIGURATOR
 							Right2Box.Items[(valueField as IRCommand).Name].Selected = true;
 							listBox5_SelectedIndexChanged(sender, e);
 						}
+						else if((valueObject as string) == "СМС")
+						{
+							// The received SMS parameter is kept as the text "Вх.СМС параметр".
+							Right1Box.Items["СМС"].Selected = true;
+							listBox4_SelectedIndexChanged(sender, e);
+
+							Right2Box.Items[valueField as string].Selected = true;
+							listBox5_SelectedIndexChanged(sender, e);
+						}
 						else if ((valueObject as string) == "Значение")
 						{
 							// No handler is called here, so the value dialog does not open. The

@@ -1,0 +1,177 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using CodeGenerator;
+using CONFIGURATOR;
+using DataLib;
+using spiderprotocol;
+using Xunit;
+
+// The operator, device and debug views are never shown: their lists are filled and their
+// handlers run by reflection, as a click would, on paths that open no dialog.
+[Collection("MainForm statics")]
+public class OperatorTests
+{
+    const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+    public OperatorTests()
+    {
+        MainForm.DataBase = new DataBase();
+        MainForm.Service = new Service();
+    }
+
+    static object Field(object owner, string name)
+    {
+        return owner.GetType().GetField(name, Private).GetValue(owner);
+    }
+
+    // Mono's ListView reports no selection until it has a handle, so each list gets one (the
+    // form is not shown).
+    static makeOperatorForm NewOperatorForm(bool isIf)
+    {
+        makeOperatorForm form = new makeOperatorForm();
+        form.IsIf = isIf;
+        foreach (string list in new[] { "Left1Box", "Left2Box", "OperationBox", "Right1Box", "Right2Box" })
+            ((ListView)Field(form, list)).Handle.ToString();
+        return form;
+    }
+
+    static void Run(object owner, string handler)
+    {
+        owner.GetType().GetMethod(handler, Private).Invoke(owner, new object[] { null, EventArgs.Empty });
+    }
+
+    // Picks an item in one column of makeOperatorForm; its handler runs as on a click.
+    static void Pick(makeOperatorForm form, string list, string item)
+    {
+        ((ListView)Field(form, list)).Items[item].Selected = true;
+    }
+
+    static Operator Op(object l1, object l2, string sign, object r1, object r2)
+    {
+        Operator op = new Operator();
+        op.LeftOperand1 = l1;
+        op.LeftOperand2 = l2;
+        op.SignOperation = sign;
+        op.RightOperand1 = r1;
+        op.RightOperand2 = r2;
+        return op;
+    }
+
+    // The Load handler replays a stored operator, as a double-click opens it; Готово rebuilds it.
+    static Operator Edit(Operator op, bool isIf, bool showRcvSmsParam)
+    {
+        makeOperatorForm form = NewOperatorForm(isIf);
+        form.ShowRcvSmsParam = showRcvSmsParam;
+        form._operator = op;
+        Run(form, "makeOperatorForm_Load");
+        Run(form, "button1_Click");
+        return form._operator;
+    }
+
+    [Fact]
+    public void KeyAndSmsParameterConditionsBecomeC()
+    {
+        MainForm.DataBase.Add(new Key("К1", "", 18, 52));
+        MainForm.DataBase.Add(new SMS("С1", "", "A", "+79001234567"));
+        makeOperatorForm form = NewOperatorForm(true);
+        Run(form, "makeOperatorForm_Load");
+        Pick(form, "Left1Box", "Ключ/СМС");
+        Pick(form, "Left2Box", "Ключ");
+        Pick(form, "OperationBox", "равно");
+        Pick(form, "Right1Box", "Ключ");
+        Pick(form, "Right2Box", "К1");
+        Run(form, "button1_Click");
+
+        Script script = new Script("S", "", LogicType.Conjunction);
+        script.ifArray.Add(form._operator);
+        script.ifArray.Add(Edit(Op("Ключ/СМС", "С1", "параметр больше", "Значение", "5"), true, false));
+        MainForm.DataBase.Add(script);
+        string dir = Path.Combine(Path.GetTempPath(), "OperatorTests");
+        Directory.CreateDirectory(Path.Combine(dir, "compiler", "project", "src"));
+        Assert.True(Generator.MakeCode(MainForm.DataBase, dir));
+        Assert.Contains("if(((pKeyH == 18 && pKeyL == 52)) && ((pReceiveSMS(\"+79001234567\", \"0041\", &pTmpInt[0], &pTmpFlt[0]) == 0 && pTmpInt[0]>5))",
+            File.ReadAllText(Path.Combine(dir, "compiler", "project", "src", "src.c")));
+    }
+
+    [Fact]
+    public void EditKeepsStoredDateAndReceivedSmsParameter()
+    {
+        MainForm.DataBase.Add(new Variable("Счет", 1000, 0, VariableDataType.Int, ""));
+        SpiderDateTime date = new SpiderDateTime();
+        date.Day = "5";
+        date.Month = "3";
+        Operator dateOp = Edit(Op("Дата/Время", "Дата", "равно", "Значение", date), true, false);
+        Assert.Equal("5.3", (dateOp.RightOperand2 as SpiderDateTime).GetString());
+
+        Operator smsOp = Edit(Op("Переменная", "Счет", "присвоить", "СМС", "Вх.СМС параметр"), false, true);
+        Assert.Equal("СМС", smsOp.RightOperand1);
+        Assert.Equal("Вх.СМС параметр", smsOp.RightOperand2);
+    }
+
+    [Fact]
+    public void RenamedDeviceIsRenamedInScriptsAndIrCommands()
+    {
+        DeviceType type = new DeviceType();
+        type.Name = "ИК-модуль";
+        MainForm.Service.DeviceTypeArray.Add(type);
+        Device device = new Device(new DeviceType(type), "ИК", 5, "0000000000000000", 1, "");
+        IRCommand ir = new IRCommand("Вкл", "", "ИК", 1, IrCommandType.Small);
+        Script script = new Script("S", "", LogicType.Conjunction);
+        script.elseArray.Add(Op("ИК", "Команда", "присвоить", "ИК-команда", "Вкл"));
+        MainForm.DataBase.Add(device);
+        MainForm.DataBase.Add(ir);
+        MainForm.DataBase.Add(script);
+
+        AddDeviceForm form = new AddDeviceForm();
+        form.newDeviceForm = false;
+        form.deviceToShow = device;
+        Run(form, "AddDeviceForm_Load");
+        ((TextBox)Field(form, "NameBox")).Text = "Пульт";
+        Run(form, "buttonOkClick");
+        Assert.Equal(DialogResult.OK, form.DialogResult);
+        Assert.Equal("Пульт", device.Name);
+        Assert.Equal("Пульт", ((Operator)script.elseArray[0]).LeftOperand1);
+        Assert.Equal("Пульт", ir.DeviceName);
+    }
+
+    [Fact]
+    public void EnterInDebugRowWritesVariable()
+    {
+        MainForm.Service.PCLDriver.PortNum = 1;
+        Variable v = new Variable("Счет", 1077, 77, VariableDataType.Int, "");
+        debugViewer view = new debugViewer();
+        try
+        {
+            view.AddItem(v);
+            view.Stop();
+            TextBox value = (TextBox)((System.Collections.ArrayList)Field(view, "textBoxValueArray"))[0];
+            value.Text = "42";
+            view.GetType().GetMethod("PressEnterValueBox", Private).Invoke(view, new object[] { value, new KeyPressEventArgs('\r') });
+            Assert.Equal(42, new PLC_SPIDER_API { PortNum = 1 }.GetSpiderIntVar(1077));
+        }
+        finally
+        {
+            view.TerminateProccess();
+        }
+    }
+
+    [Fact]
+    public void DebugPollingStopsAndStartsAgain()
+    {
+        debugViewer view = new debugViewer();
+        try
+        {
+            view.AddItem(new Variable("Счет", 1000, 0, VariableDataType.Int, ""));
+            view.Stop();
+            Assert.False(((System.Threading.Thread)Field(view, "procces")).IsAlive);
+            view.Start();
+            Assert.True(((System.Threading.Thread)Field(view, "procces")).IsAlive);
+        }
+        finally
+        {
+            view.TerminateProccess();
+        }
+    }
+}

@@ -6,7 +6,9 @@ using spiderprotocol;
 using Xunit;
 
 // The controller's jobs as MainForm runs them: through Service and its driver, open on port 1.
-// The stand-in's controller is shared by the process, so each test starts from a factory reset.
+// The stand-in's controller is shared by the process, so each test starts from a factory reset,
+// and the class runs in the collection of the debug tests that write to that controller too.
+[Collection("MainForm statics")]
 public class DriverTests
 {
     readonly Service service = new Service();

@@ -337,6 +337,7 @@ namespace CONFIGURATOR
 			makeProgramForm mpf = new makeProgramForm();
 
 			mpf.ShowDialog();
+			mpf.Dispose();
 
 			// After the build dialog closes, the compiler log is copied into the log box.
 			this.Rtlogccp.Text = compiler.logtext;
@@ -379,6 +380,7 @@ namespace CONFIGURATOR
 		{
 			controllerConfigForm ccf = new controllerConfigForm();
 			ccf.ShowDialog();
+			ccf.Dispose();
 		}
 
 		/// <summary>
@@ -817,6 +819,7 @@ namespace CONFIGURATOR
 			{
 				(DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).ifArray[this.IfListBox.SelectedIndex] = mof._operator;
 			}
+			mof.Dispose();
 			this.updateScriptItems();	
 		}
 
@@ -838,6 +841,7 @@ namespace CONFIGURATOR
 			{
 				(DataBase.GetObjectByName(this.ScriptListBox.SelectedItems[0].Text) as Script).thenArray[this.ThenListBox.SelectedIndex] = mof._operator;
 			}
+			mof.Dispose();
 			this.updateScriptItems();	
 		}
 

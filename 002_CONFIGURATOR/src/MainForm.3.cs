@@ -50,6 +50,7 @@ namespace CONFIGURATOR
 			{
 				(DataBase.GetObjectByName(ScriptListBox.SelectedItems[0].Text) as Script).elseArray[ElseListBox.SelectedIndex] = mkOperForm._operator;
 			}
+			mkOperForm.Dispose();
 			
 			updateScriptItems();
 			
@@ -433,6 +434,7 @@ namespace CONFIGURATOR
 			if(hardResetForm.ShowDialog()==DialogResult.Cancel)
 			{
 			}
+			hardResetForm.Dispose();
 		}
 		
 		 // Событие "Информация о контроллере"
@@ -477,6 +479,7 @@ namespace CONFIGURATOR
 					MessageBox.Show("Ошибка. Сохранение не было завершено по неизвестной причине", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
+			formToShow.Dispose();
 			
 			updateItems();
 		}
@@ -553,6 +556,7 @@ namespace CONFIGURATOR
 					updateScripts();
 					updateScriptItems();
 				}
+				formToShow.Dispose();
 			}
 			//Окно свойств СМС
 			else if(MainListView.SelectedItems[0].Group.Name == "listGrSmsMess")
@@ -566,6 +570,7 @@ namespace CONFIGURATOR
 					updateScripts();
 					updateScriptItems();
 				}
+				formToShow.Dispose();
 			}
 			//Окно свойств ИК
 			else if(MainListView.SelectedItems[0].Group.Name == "listGrIrCmd")
@@ -579,6 +584,7 @@ namespace CONFIGURATOR
 					updateScripts();
 					updateScriptItems();
 				}
+				formToShow.Dispose();
 			}
 			//Окно свойств переменной
 			else if(MainListView.SelectedItems[0].Group.Name == "listGrVar")
@@ -592,6 +598,7 @@ namespace CONFIGURATOR
 					updateScripts();
 					updateScriptItems();
 				}
+				formToShow.Dispose();
 			}
 			//Окно свойств таймера
 			else if(MainListView.SelectedItems[0].Group.Name == "listGrTms")
@@ -605,6 +612,7 @@ namespace CONFIGURATOR
 					updateScripts();
 					updateScriptItems();
 				}
+				formToShow.Dispose();
 			}
 			//Окно свойств ключа
 			else if(MainListView.SelectedItems[0].Group.Name == "listGrKeys")
@@ -618,6 +626,7 @@ namespace CONFIGURATOR
 					updateScripts();
 					updateScriptItems();
 				}
+				formToShow.Dispose();
 			}
 			// The item list is refreshed even when the dialog was cancelled or the group matched
 			// none of the known names.
@@ -646,6 +655,7 @@ namespace CONFIGURATOR
 				DataBase.Add(Script);
 				updateScripts();
 			}
+			NameForm.Dispose();
 		}
 
 		// Событие "Очистить лог-файл"

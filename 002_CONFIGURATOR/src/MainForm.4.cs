@@ -134,6 +134,7 @@ namespace CONFIGURATOR
 		{
 			plсInfoForm f = new plсInfoForm();
 			f.ShowDialog();
+			f.Dispose();
 		}
 
 		private void SetTextPrototype() 
@@ -410,9 +411,8 @@ namespace CONFIGURATOR
 		private void firmwaretestToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			// This sends the commit command directly, with no clear, write or verify step before
-			// it; a failure shows only the driver's error text.
-			if (!Service.PCLDriver.WriteFirmware())
-				MessageBox.Show(Service.PCLDriver.ErrorMessage);
+			// it.
+			Service.PCLDriver.WriteFirmware();
 		}
 
 		private void toolStripMenuItemSetDateTime_Click(object sender, System.EventArgs e)

@@ -666,6 +666,7 @@ namespace CONFIGURATOR
             {
                 // Any answer other than OK cancels the close and keeps the form open.
                 e.Cancel = true;
+                frmDialog.Dispose();
             }
             
         }

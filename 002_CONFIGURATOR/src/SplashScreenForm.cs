@@ -53,12 +53,14 @@ namespace CONFIGURATOR
                         // Password is stored even on cancel, so callers see whatever was entered
                         // when the form closed.
                         Password = accessForm.Password;
+                        accessForm.Dispose();
                         this.Close();
                         return;
                     }
                 }
 
                 Password = accessForm.Password;
+                accessForm.Dispose();
 
                 string pathToInfoPLC = "PLC_Info.dat";
                 System.Collections.ArrayList ar = new System.Collections.ArrayList();

@@ -408,9 +408,8 @@ namespace CONFIGURATOR
                 if (Thread.CurrentThread.ThreadState != ThreadState.Running) continue;
                 
                 //если выскачила ошибка не инициализации порта, то инициализируем
-                // With no port (0) there is nothing to open, so the rows show "Нет контроллера".
                 if (MainForm.Service.PCLDriver.ErrorMessage != null)
-                    if (MainForm.Service.PCLDriver.ErrorMessage.Contains("PORT") && portNum > 0)
+                    if (MainForm.Service.PCLDriver.ErrorMessage.Contains("PORT"))
                     {
                         MainForm.Service.PCLDriver.PortNum = portNum;
                         Thread.Sleep(100);

@@ -1151,8 +1151,10 @@ namespace CONFIGURATOR
 						}
 						else if (form.DialogResult == DialogResult.Cancel)
 						{
+							form.Dispose();
 							return;
 						}
+						form.Dispose();
 					}
 					else if (IsIf && Left2Box.SelectedItems[0].Text == "Время")
 					{
@@ -1165,8 +1167,10 @@ namespace CONFIGURATOR
 						}
 						else if (form.DialogResult == DialogResult.Cancel)
 						{
+							form.Dispose();
 							return;
 						}
+						form.Dispose();
 					}
 					else
 					{
@@ -1284,8 +1288,10 @@ namespace CONFIGURATOR
 						}
 						else if (form.DialogResult == DialogResult.Cancel)
 						{
+							form.Dispose();
 							return;
 						}
+						form.Dispose();
 					}				
 				
 					//заполняем имена

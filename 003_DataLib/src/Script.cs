@@ -66,8 +66,8 @@ namespace DataLib
 
 
         /// <summary>
-        /// Copies are shallow: the new lists hold the same Operator objects, so renaming in a copy
-        /// also changes the source script.
+        /// Each Operator is copied, so disabling or editing an operator of the copy leaves the
+        /// source script as it was.
         /// </summary>
         public Script(Script script)
         {
@@ -76,9 +76,12 @@ namespace DataLib
             this.Comment = script.Comment;
             this.Enabled = script.Enabled;
             this.LogicType = script.LogicType;
-            ifArray = new ArrayList(script.ifArray);
-            thenArray = new ArrayList(script.thenArray);
-            elseArray = new ArrayList(script.elseArray);
+            ifArray = new ArrayList();
+            thenArray = new ArrayList();
+            elseArray = new ArrayList();
+            foreach (Operator oper in script.ifArray) ifArray.Add(new Operator(oper));
+            foreach (Operator oper in script.thenArray) thenArray.Add(new Operator(oper));
+            foreach (Operator oper in script.elseArray) elseArray.Add(new Operator(oper));
         }
 
 

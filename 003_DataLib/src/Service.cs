@@ -60,8 +60,7 @@ namespace DataLib
             // file is read only when it reports success.
             if (PCLDriver.GetInfo("PLC_Info.dat"))
             {
-                // The reader is not closed here, so the file stays open until the reader is
-                // finalized.
+                // The reader is closed after the last line, so the next GetInfo can write the file.
                 StreamReader SR = new StreamReader("PLC_Info.dat");
                 // The first line must be exactly this header; any other first line leaves every
                 // value at its default and keeps all feature flags false.
@@ -207,6 +206,7 @@ namespace DataLib
                         str = SR.ReadLine();
                     }
                 }
+                SR.Close();
             }
         }
 

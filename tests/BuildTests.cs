@@ -7,7 +7,9 @@ using DataLib;
 using Xunit;
 
 // Generator.MakeCode and compiler.Build through the compiler stand-in (compiler\make.bat runs
-// cc), as makeProgramForm does.
+// cc), as makeProgramForm does. The build's files beside the host are shared with the build job
+// of ControllerTests, hence the collection.
+[Collection("MainForm statics")]
 public class BuildTests
 {
     // Under dotnet test the host is the SDK's testhost, so Application.StartupPath is its folder
@@ -117,12 +119,5 @@ public class BuildTests
 
         Build(db);
         Assert.False(compiler.logtext.Contains("error"), compiler.logtext);
-    }
-
-    [Fact]
-    public void BrokenEditorTextGivesErrorInLog()
-    {
-        Build(Project("int x = ;"));
-        Assert.Contains("error", compiler.logtext);
     }
 }

@@ -23,10 +23,10 @@ public class DialogTests
         return (Control)form.GetType().GetField(name, Private).GetValue(form);
     }
 
-    // Runs a handler such as the Load or OK one, the button's OK already set as a click would.
+    // Runs a handler such as the Load or OK one as a click would; the OK handler sets the
+    // dialog's result itself.
     static void Run(Form form, string handler)
     {
-        form.DialogResult = DialogResult.OK;
         form.GetType().GetMethod(handler, Private).Invoke(form, new object[] { null, EventArgs.Empty });
     }
 

@@ -1,21 +1,18 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using CONFIGURATOR;
 using Xunit;
 
 // The firmware job commits only when MainForm's FileCompare finds the read-back copy equal to the
-// chosen file; the form is built as in MainFormTests, never shown.
+// chosen file; the form is loaded as in MainFormTests, never shown.
 [Collection("MainForm statics")]
 public class FirmwareCompareTests
 {
     [Fact]
     public void FileCompareTellsReadBackCopyFromChangedFile()
     {
-        Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-        RuntimeHelpers.RunClassConstructor(typeof(BuildTests).TypeHandle);
-        MainForm form = new MainForm("", 0, new byte[16]);
+        MainForm form = MainFormTests.Loaded(0);
         try
         {
             MethodInfo compare = typeof(MainForm).GetMethod("FileCompare", BindingFlags.NonPublic | BindingFlags.Instance);

@@ -6,6 +6,8 @@ using CodeGenerator;
 using DataLib;
 using Xunit;
 
+// UpdateSpiderInfo writes PLC_Info.dat in the working directory, as the main window's tests do.
+[Collection("MainForm statics")]
 public class LibraryTests
 {
     static Operator Op(object l1, object l2, string sign, object r1, object r2, bool enabled = true)
@@ -24,7 +26,7 @@ public class LibraryTests
     // variables V1 (int, slot 1000) and V2 (float, slot 2000), timer T1 (slot 3000), an SMS, an IR
     // command, a key, the text that opens the C function, an AND script (its disabled condition
     // holds a SpiderDateTime), an OR script and a disabled script.
-    static DataBase Project()
+    internal static DataBase Project()
     {
         DeviceType type = new DeviceType();
         type.Name = "Модуль";
@@ -87,7 +89,7 @@ public class LibraryTests
     }
 
     // Compares every public property and field, and lists element by element.
-    static void AssertSame(object a, object b, string path)
+    internal static void AssertSame(object a, object b, string path)
     {
         if (a == null || b == null || a is string || a is Enum || a.GetType().IsPrimitive)
         {
@@ -106,15 +108,6 @@ public class LibraryTests
             AssertSame(p.GetValue(a), p.GetValue(b), path + "." + p.Name);
         foreach (FieldInfo f in a.GetType().GetFields())
             AssertSame(f.GetValue(a), f.GetValue(b), path + "." + f.Name);
-    }
-
-    [Fact]
-    public void ProjectSurvivesXmlRoundTrip()
-    {
-        DataBase db = Project();
-        string file = Path.GetTempFileName();
-        Assert.True(db.Collection2Xml(file));
-        AssertSame(db, DataBase.Xml2Collection(file), "db");
     }
 
     [Fact]

@@ -1,14 +1,18 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CONFIGURATOR;
+using DataLib;
 using Xunit;
 
-// The main window is built from MainForm.resx and loaded as at the start, but never shown, so
-// no modal question comes up; it is disposed without Close.
+// The main window is built from MainForm.resx and loaded as at the start, but not shown; the
+// dialogs that its jobs bring up are answered through Modal. It is disposed without Close.
 [Collection("MainForm statics")]
 public class MainFormTests
 {
@@ -17,17 +21,36 @@ public class MainFormTests
         return items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
     }
 
+    // The main window as program.Main opens it after the splash, on the splash's port (0: no
+    // controller), loaded but not shown. TypesLibrary.xml is read from the working directory;
+    // prototype.txt from Application.StartupPath, where BuildTests' static constructor copies the
+    // compiler folder.
+    internal static MainForm Loaded(int port)
+    {
+        Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+        RuntimeHelpers.RunClassConstructor(typeof(BuildTests).TypeHandle);
+        MainForm form = new MainForm("", port, new byte[16]);
+        typeof(MainForm).GetMethod("Form1_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+        return form;
+    }
+
+    // Clicks a menu item or button of a window, as the user does; a button of a form not shown
+    // takes no PerformClick, so its click is raised directly.
+    internal static void Click(Form form, string item)
+    {
+        object control = form.GetType().GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        if (control is ToolStripItem)
+            ((ToolStripItem)control).PerformClick();
+        else
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+    }
+
     [Fact]
     public void MainWindowHasCaptionsGroupsAndPrototype()
     {
-        // TypesLibrary.xml is read from the working directory; prototype.txt from
-        // Application.StartupPath, where BuildTests' static constructor copies the compiler folder.
-        Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-        RuntimeHelpers.RunClassConstructor(typeof(BuildTests).TypeHandle);
-        MainForm form = new MainForm("", 0, new byte[16]);
+        MainForm form = Loaded(0);
         try
         {
-            typeof(MainForm).GetMethod("Form1_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
             MenuStrip menu = (MenuStrip)form.Controls["MainMenu"];
             Assert.Equal(new[] { "&Файл", "&Вид", "&Сервис", "&Контроллер", "С&ценарий", "&Помощь", "Тест" }, Texts(menu.Items));
             Assert.Equal(new[] { "Новый", "Открыть", "Сохранить", "Сохранить как...", "", "Выход" }, Texts(((ToolStripMenuItem)menu.Items[0]).DropDownItems));
@@ -86,6 +109,132 @@ public class MainFormTests
             program.GetField("PlcIpPort").SetValue(null, statics[2]);
             saved.Dispose();
             read.Dispose();
+        }
+    }
+
+    // The access dialog over LAN, against the stand-in of the controller's network side started
+    // on a free loopback port: a wrong network password is refused with a warning, the right one
+    // connects.
+    [Fact]
+    public void AccessOverLanConnectsOnlyWithTheNetworkPassword()
+    {
+        Type program = typeof(AccessForm).Assembly.GetType("CONFIGURATOR.program");
+        object[] statics = { program.GetField("PlcInterface").GetValue(null), program.GetField("PlcIpAddress").GetValue(null), program.GetField("PlcIpPort").GetValue(null) };
+        int port;
+        using (UdpClient probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            port = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+        ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NetPlc.exe") + "\" " + port + " secret");
+        start.UseShellExecute = false;
+        start.RedirectStandardOutput = true;
+        Process netPlc = Process.Start(start);
+        AccessForm form = new AccessForm();
+        try
+        {
+            Assert.StartsWith("NetPlc on", netPlc.StandardOutput.ReadLine());
+            Field<ComboBox>(form, "cboInterface").SelectedIndex = 1;
+            Field<TextBox>(form, "txtIP").Text = "127.0.0.1:" + port;
+            typeof(AccessForm).GetMethod("txtIP_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            Field<TextBox>(form, "txtPassword").Text = "abcd";
+            Field<TextBox>(form, "txtNetPassword").Text = "wrong";
+            Modal.Answer(() => Click(form, "cmdConnect"), "OK");
+            Assert.NotEqual(DialogResult.OK, form.DialogResult);
+            Field<TextBox>(form, "txtNetPassword").Text = "secret";
+            Modal.Answer(() => Click(form, "cmdConnect"));
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+        }
+        finally
+        {
+            netPlc.Kill();
+            form.Dispose();
+            File.Delete(Application.StartupPath + "\\PLC_Login.ini");
+            program.GetField("PlcInterface").SetValue(null, statics[0]);
+            program.GetField("PlcIpAddress").SetValue(null, statics[1]);
+            program.GetField("PlcIpPort").SetValue(null, statics[2]);
+        }
+    }
+
+    // Сохранить writes over the current file, Новый empties the project, Открыть brings it back.
+    [Fact]
+    public void NewSaveAndOpenBringTheProjectBack()
+    {
+        MainForm form = Loaded(0);
+        try
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ld2");
+            MainForm.DataBase = LibraryTests.Project();
+            MainForm.DataBase.CurrFileName = file;
+            MainForm.SourceControl.Text = "void logic(void)\n{";
+            Modal.Answer(() => Click(form, "toolStripMenuItem6"));
+            Modal.Answer(() => Click(form, "новыйToolStripMenuItem"), "Yes");
+            Assert.Empty(MainForm.DataBase);
+            Modal.Answer(() => Click(form, "toolStripMenuItem5"), file);
+
+            DataBase expected = LibraryTests.Project();
+            expected.CurrFileName = file;
+            ((ccpScript)expected.GetObjectByName("ccpScript")).Text = "void logic(void)\n{";
+            LibraryTests.AssertSame(expected, MainForm.DataBase, "db");
+            Assert.Equal("void logic(void)\n{", MainForm.SourceControl.Text);
+        }
+        finally
+        {
+            form.Dispose();
+        }
+    }
+
+    [Fact]
+    public void AboutShowsTheVersionAndExitCanBeCancelled()
+    {
+        MainForm form = Loaded(0);
+        try
+        {
+            Click(form, "toolStripMenuItemHelpAbout");
+            Form about = Application.OpenForms.OfType<aboutBoxForm>().Last();
+            Assert.Equal("Версия 2.70", about.Controls.Find("label2", true)[0].Text);
+            about.Close();
+
+            form.Show();
+            Modal.Answer(() => Click(form, "toolStripMenuItem8"), "Отмена");
+            Assert.True(form.Visible);
+        }
+        finally
+        {
+            form.Dispose();
+        }
+    }
+
+    // Скопировать makes a script of its own: an operator disabled in the copy stays enabled in the
+    // original.
+    [Fact]
+    public void CopiedScriptOwnsItsOperators()
+    {
+        MainForm form = Loaded(0);
+        try
+        {
+            Script original = new Script("Исходный", "", LogicType.Conjunction);
+            Operator op = new Operator();
+            op.LeftOperand1 = "Переменная";
+            op.LeftOperand2 = "V";
+            op.SignOperation = "больше";
+            op.RightOperand1 = "Значение";
+            op.RightOperand2 = "1";
+            original.ifArray.Add(op);
+            MainForm.DataBase.Add(new Variable("V", 1000, 0, VariableDataType.Int, ""));
+            MainForm.DataBase.Add(original);
+            ListView scripts = (ListView)form.Controls.Find("ScriptListBox", true)[0];
+            scripts.Handle.ToString();
+            typeof(MainForm).GetMethod("updateScripts", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            scripts.Items[0].Selected = true;
+            Modal.Answer(() => Click(form, "копироватьToolStripMenuItem"), f => f.Controls.Find("NameBox", true)[0].Text = "Копия", "OK");
+
+            scripts.Items.Cast<ListViewItem>().First(i => i.Text == "Копия").Selected = true;
+            ((ListBox)form.Controls.Find("IfListBox", true)[0]).SelectedIndex = 0;
+            Click(form, "отключитьToolStripMenuItem");
+            Assert.False(((Operator)((Script)MainForm.DataBase.GetObjectByName("Копия")).ifArray[0]).Enabled);
+            Assert.True(op.Enabled);
+        }
+        finally
+        {
+            form.Dispose();
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CodeGenerator;
@@ -172,6 +173,74 @@ public class OperatorTests
         finally
         {
             view.TerminateProccess();
+        }
+    }
+
+    static T Find<T>(Form form, string name) where T : Control
+    {
+        return (T)form.Controls.Find(name, true)[0];
+    }
+
+    // Добавить → Устройство: by hand with a chosen type and address; automatically, the node of
+    // bus.txt that waits for an address takes the lowest free one and is added with its type and
+    // MAC.
+    [Fact]
+    public void DeviceIsAddedByHandOrFoundOnTheBus()
+    {
+        MainForm form = MainFormTests.Loaded(1);
+        try
+        {
+            Modal.Answer(() => MainFormTests.Click(form, "устройствоToolStripMenuItem2"), f =>
+            {
+                Find<TextBox>(f, "NameBox").Text = "Насос";
+                Find<ComboBox>(f, "AddressBox").SelectedItem = 10;
+                Find<ComboBox>(f, "TypesBox").SelectedIndex = 1;
+            }, "ОК");
+            Device pump = (Device)MainForm.DataBase.GetObjectByName("Насос");
+            Assert.Equal(10, pump.Address);
+            Assert.Equal("Модуль дискретного ввода-вывода", pump.Type.Name);
+
+            Modal.Answer(() => MainFormTests.Click(form, "устройствоToolStripMenuItem2"), f =>
+            {
+                if (f is AddDeviceForm)
+                    Find<TextBox>(f, "NameBox").Text = "Датчик";
+            }, "ОК", "OK");
+            Device sensor = (Device)MainForm.DataBase.GetObjectByName("Датчик");
+            Assert.Equal(3, sensor.Type.TypeID);
+            Assert.Equal("00000000A1B2C301", sensor.MAC);
+            Assert.Equal(2, sensor.Address);
+        }
+        finally
+        {
+            form.Dispose();
+        }
+    }
+
+    // Сервис → Типы устройств lists the types of TypesLibrary.xml; a device's type edited from the
+    // object list keeps the new polling frequency.
+    [Fact]
+    public void DeviceTypesAreListedAndAnEditedTypeStaysOnTheDevice()
+    {
+        MainForm form = MainFormTests.Loaded(0);
+        try
+        {
+            string shown = Modal.Answer(() => MainFormTests.Click(form, "toolStripMenuItem19"), "Закрыть")[0];
+            foreach (System.Xml.Linq.XElement type in System.Xml.Linq.XDocument.Load("TypesLibrary.xml").Root.Elements())
+                Assert.Contains((string)type.Attribute("Name"), shown);
+
+            Device device = new Device(new DeviceType((DeviceType)MainForm.Service.DeviceTypeArray[0]), "Блок", 5, "0000000000000000", 1, "");
+            MainForm.DataBase.Add(device);
+            ListView list = Find<ListView>(form, "MainListView");
+            list.Handle.ToString();
+            typeof(MainForm).GetMethod("updateItems", Private).Invoke(form, null);
+            list.Items.Cast<ListViewItem>().First(i => i.Text == "Блок").Selected = true;
+            Modal.Answer(() => MainFormTests.Click(form, "редактироватьТипToolStripMenuItem"), f => Find<NumericUpDown>(f, "FrequencyBox").Value = 250, "OK");
+            Assert.Equal(250, device.Type.Frequency);
+            Assert.False(device.Type.IsTemplate);
+        }
+        finally
+        {
+            form.Dispose();
         }
     }
 }

@@ -120,4 +120,30 @@ public class BuildTests
         Build(db);
         Assert.False(compiler.logtext.Contains("error"), compiler.logtext);
     }
+
+    // A key differs when either register does; constants typed with a comma are written with a
+    // point; a generation that fails leaves src.c free for the next one.
+    [Fact]
+    public void KeysAndCommaConstantsGiveTheirCode()
+    {
+        DataBase broken = Project("");
+        Script missing = new Script("Б", "", LogicType.Conjunction);
+        missing.thenArray.Add(Op("Переменная", "Нет", "присвоить", "Значение", "1"));
+        broken.Add(missing);
+        Assert.False(Generator.MakeCode(broken, Application.StartupPath));
+
+        DataBase db = Project("");
+        db.Add(new Key("К1", "", 18, 52));
+        db.Add(new SMS("С1", "", "Включить", "+79001234567"));
+        Script script = new Script("С", "", LogicType.Conjunction);
+        script.ifArray.Add(Op("Ключ/СМС", "Ключ", "не равно", "Ключ", "К1"));
+        script.ifArray.Add(Op("Дата/Время", "День", "равно", "Значение", "1,5"));
+        script.thenArray.Add(Op("СМС", "С1", "послать с параметром", "Значение", "2,5"));
+        db.Add(script);
+        Assert.True(Generator.MakeCode(db, Application.StartupPath));
+        string code = File.ReadAllText(Application.StartupPath + "\\compiler\\project\\src\\src.c");
+        Assert.Contains("(pKeyH != 18 || pKeyL != 52)", code);
+        Assert.Contains("pTimeCmp(1.5,", code);
+        Assert.Contains("pTmpFlt[1] = 2.5", code);
+    }
 }

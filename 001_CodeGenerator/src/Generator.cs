@@ -215,13 +215,14 @@ namespace CodeGenerator
 		
 		/// <summary>
 		/// Both key registers must satisfy the same operator; for example "равно" gives "(pKeyH ==
-		/// h &amp;&amp; pKeyL == l)".
+		/// h &amp;&amp; pKeyL == l)". For "не равно" one differing register is enough, so the two are
+		/// joined with "||".
 		/// </summary>
 		private static string KeyCompareCode(Key key, string operation)
 		{
 			string Str = "";
 			Str += "(pKeyH " + GetIfOperationSign(operation) + " " + Convert.ToString(key.RegH);
-			Str += " && ";
+			Str += operation == "не равно" ? " || " : " && ";
 			Str += "pKeyL " + GetIfOperationSign(operation) + " " + Convert.ToString(key.RegL) + ")";
 			return Str;
 		}		
@@ -506,6 +507,7 @@ namespace CodeGenerator
 									else if ((ObjRight1 as string) == "Значение") 
 									{
 										//тип "Значение"
+										ObjRight2 = (ObjRight2 as string).Replace(",",".");
 										if(Convert.ToDouble(ObjRight2 as string) % 1 == 0)
 										{
 											//Целое число
@@ -600,7 +602,7 @@ namespace CodeGenerator
 									else if (ObjRight1 as string == "Значение") 
 									{
 										//тип "Значение"
-										(ObjRight2 as string).Replace(",",".");
+										ObjRight2 = (ObjRight2 as string).Replace(",",".");
 										datetimeLeft.Day = ObjRight2 as string;
 									}
 								}
@@ -632,7 +634,7 @@ namespace CodeGenerator
 									else if (ObjRight1 as string == "Значение") 
 									{
 										//тип "Значение"
-										(ObjRight2 as string).Replace(",",".");
+										ObjRight2 = (ObjRight2 as string).Replace(",",".");
 										datetimeLeft.Month = ObjRight2 as string;
 									}
 								}
@@ -664,7 +666,7 @@ namespace CodeGenerator
 									else if (ObjRight1 as string == "Значение") 
 									{
 										//тип "Значение"
-										(ObjRight2 as string).Replace(",",".");
+										ObjRight2 = (ObjRight2 as string).Replace(",",".");
 										datetimeLeft.Year = ObjRight2 as string;
 									}
 								}
@@ -696,7 +698,7 @@ namespace CodeGenerator
 									else if (ObjRight1 as string == "Значение") 
 									{
 										//тип "Значение"
-										(ObjRight2 as string).Replace(",",".");
+										ObjRight2 = (ObjRight2 as string).Replace(",",".");
 										datetimeLeft.Hour = ObjRight2 as string;
 									}
 								}
@@ -728,7 +730,7 @@ namespace CodeGenerator
 									else if (ObjRight1 as string == "Значение") 
 									{
 										//тип "Значение"
-										(ObjRight2 as string).Replace(",",".");
+										ObjRight2 = (ObjRight2 as string).Replace(",",".");
 										datetimeLeft.Minute = ObjRight2 as string;
 									}
 								}
@@ -760,7 +762,7 @@ namespace CodeGenerator
 									else if (ObjRight1 as string == "Значение") 
 									{
 										//тип "Значение"
-										(ObjRight2 as string).Replace(",",".");
+										ObjRight2 = (ObjRight2 as string).Replace(",",".");
 										datetimeLeft.Second = ObjRight2 as string;
 									}
 								}								
@@ -792,7 +794,7 @@ namespace CodeGenerator
 									else if (ObjRight1 as string == "Значение") 
 									{
 										//тип "Значение"
-										(ObjRight2 as string).Replace(",",".");
+										ObjRight2 = (ObjRight2 as string).Replace(",",".");
 										datetimeLeft.DayOfWeek = ObjRight2 as string;
 									}
 								}	
@@ -1037,6 +1039,7 @@ namespace CodeGenerator
 								else if ((ObjRight1 as string) == "Значение") 
 								{
 									//тип "Значение"
+									ObjRight2 = (ObjRight2 as string).Replace(",",".");
 									if(Convert.ToDouble(ObjRight2 as string) % 1 != 0)
 									{
 										//Дробное число
@@ -1215,7 +1218,7 @@ namespace CodeGenerator
 
 		public static bool MakeCode(DataBase dataset, string StartupPath)
 		{
-			StreamWriter stream;
+			StreamWriter stream = null;
 			try
 			{
 				// Overwrites the controller's C source on each run; all ccpScript text comes
@@ -1282,11 +1285,13 @@ namespace CodeGenerator
 
 				// Any exception in generation, including those thrown by MakeIF for a key compared
 				// with a left value, lands in the catch and is reported only as false; the writer
-				// is then not closed and the file may be left partly written.
+				// is closed there too, and the file may be left partly written.
 				stream.Close();
 			}
 			catch(Exception)
 			{
+				if (stream != null)
+					stream.Close();
 				return false;
 			}
 			return true;

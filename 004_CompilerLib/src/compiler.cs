@@ -34,6 +34,7 @@ namespace CompilerLib
             cmd.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             cmd.Start();
             cmd.WaitForExit();
+            cmd.Dispose();
 
             StreamReader log_r = new StreamReader(Application.StartupPath + "\\compiler\\log.txt");
             while (log_r.EndOfStream == false)

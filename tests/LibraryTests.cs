@@ -147,5 +147,20 @@ public class LibraryTests
         Assert.Equal("'Блок1.Вход' равно '1'", Op("Блок1", "Вход", "равно", "Значение", "1").GetString(db));
         Assert.Equal("[откл] 'Переменная.V1' = 'Переменная.V2'",
             Op("Переменная", "V1", "=", "Переменная", "V2", false).GetString(db));
+        // A field that the device type no longer has is still shown by its name.
+        Assert.Equal("'Блок1.Выход' равно 'Блок1.Старое'", Op("Блок1", "Выход", "равно", "Блок1", "Старое").GetString(db));
+    }
+
+    // A project that fails to save or to load leaves its file free for the next try.
+    [Fact]
+    public void FailedSaveOrLoadLeavesTheFileFree()
+    {
+        string path = Path.GetTempFileName();
+        DataBase db = new DataBase();
+        db.Add(this);
+        Modal.Answer(() => Assert.False(db.Collection2Xml(path)), "OK");
+        File.WriteAllText(path, "<DataBase>");
+        Modal.Answer(() => Assert.Null(DataBase.Xml2Collection(path)), "OK");
+        File.WriteAllText(path, "");
     }
 }

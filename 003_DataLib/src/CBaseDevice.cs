@@ -298,8 +298,9 @@ namespace DataLib
         public DeviceField(string Name, string TypeData, FieldType FieldType, 
             int MinValue, int MaxValue, bool IsPublic, float A, float B)
         {
-            // TypeData is not used; DataType keeps its default value.
+            // TypeData names a FieldDataType member, as the device type editor's grid does.
             this.Name = Name;
+            this.DataType = (FieldDataType)Enum.Parse(typeof(FieldDataType), TypeData);
             this.FieldType = FieldType;
             this.MaxValue = MaxValue;
             this.MinValue = MinValue;

@@ -97,7 +97,7 @@ namespace DataLib
         /// <param name="filepath">Путь к XML-файлу</param>
         public bool Collection2Xml(string filepath)
         {
-            XmlWriter xmlWriter;
+            XmlWriter xmlWriter = null;
             XmlSerializer xmlSerializer;
             try
             {
@@ -112,12 +112,13 @@ namespace DataLib
                                 typeof(IRCommand), typeof(Key), typeof(ArrayList),
                                 typeof(Script), typeof(SpiderDateTime), typeof(ccpScript)});
                 xmlSerializer.Serialize(xmlWriter, this);
-                // Skipped when Serialize throws, so the file handle is then held until
-                // finalization.
+                // Skipped when Serialize throws; the catch closes the file then.
                 xmlWriter.Close();
             }
             catch (Exception exc)
             {
+                if (xmlWriter != null)
+                    xmlWriter.Close();
                 // Errors are shown to the user and reported to the caller only as false.
                 MessageBox.Show(exc.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
@@ -131,7 +132,7 @@ namespace DataLib
         /// <param name="filepath">Путь к XML-файлу</param>
         static public DataBase Xml2Collection(string filepath)
         {
-            XmlReader xmlReader;
+            XmlReader xmlReader = null;
             XmlSerializer xmlSerializer;
             DataBase coll;
             
@@ -156,6 +157,8 @@ namespace DataLib
             }
             catch (Exception exc)
             {
+                if (xmlReader != null)
+                    xmlReader.Close();
                 // A missing file, bad XML or unknown element all end here with a message box and a
                 // null result.
                 MessageBox.Show(exc.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -250,11 +250,11 @@ namespace DataLib
                 _rightOperandType2 = RightOperand2;
             }
 
-            // If no field matched, the "as DeviceField" cast is null and reading Name throws.
+            // The field is named by the operand text, so a field the type no longer has still shows.
             if (_leftOperandType1 is Device)
             {
                 _result += "'" + (_leftOperandType1 as Device).Name;
-                _result += "." + (_leftOperandType2 as DeviceField).Name + "'";
+                _result += "." + (LeftOperand2 as string) + "'";
             }
             else if (_leftOperandType1 is string)
             {
@@ -310,7 +310,7 @@ namespace DataLib
             if (_rightOperandType1 is Device)
             {
                 _result += "'" + (_rightOperandType1 as Device).Name;
-                _result += "." + (_rightOperandType2 as DeviceField).Name + "'";
+                _result += "." + (RightOperand2 as string) + "'";
             }
             else if (_rightOperandType1 is string)
             {

@@ -209,6 +209,43 @@ public class OperatorTests
             Assert.Equal(3, sensor.Type.TypeID);
             Assert.Equal("00000000A1B2C301", sensor.MAC);
             Assert.Equal(2, sensor.Address);
+
+            // Edited: a name typed over another's and back is its own again; a type found on the
+            // bus for a renamed device renames it in the scripts as well.
+            Script script = new Script("S", "", LogicType.Conjunction);
+            script.thenArray.Add(Op("Датчик", "Вход", "присвоить", "Значение", "1"));
+            MainForm.DataBase.Add(script);
+            ListView list = Find<ListView>(form, "MainListView");
+            list.Handle.ToString();
+            typeof(MainForm).GetMethod("updateItems", Private).Invoke(form, null);
+            list.Items.Cast<ListViewItem>().First(i => i.Text == "Датчик").Selected = true;
+            Modal.Answer(() => Run(form, "mainListView_DoubleClick"), f =>
+            {
+                Find<TextBox>(f, "NameBox").Text = "Насос";
+                Find<TextBox>(f, "NameBox").Text = "Датчик";
+            }, "ОК");
+            list.Items.Cast<ListViewItem>().First(i => i.Text == "Датчик").Selected = true;
+            Modal.Answer(() => Run(form, "mainListView_DoubleClick"), f =>
+            {
+                if (!(f is AddDeviceForm))
+                    return;
+                Find<TextBox>(f, "NameBox").Text = "Пульт";
+                Find<ComboBox>(f, "AddressBox").SelectedItem = 3;
+                Find<ComboBox>(f, "TypesBox").SelectedIndex = 0;
+            }, "ОК", "OK");
+            Assert.Equal("Пульт", ((Operator)script.thenArray[0]).LeftOperand1);
+            Assert.Equal(3, sensor.Address);
+
+            // No node waits now: closed by its window button, the searching dialog stops polling.
+            AddDeviceForm search = new AddDeviceForm();
+            search.Show();
+            Find<TextBox>(search, "NameBox").Text = "Новый";
+            Run(search, "buttonOkClick");
+            System.Threading.Thread worker = (System.Threading.Thread)Field(search, "procces");
+            search.Close();
+            bool stopped = worker.Join(5000);
+            worker.Abort();
+            Assert.True(stopped);
         }
         finally
         {

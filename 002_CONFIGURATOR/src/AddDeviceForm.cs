@@ -322,6 +322,8 @@ public class AddDeviceForm : Form
 		this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 		this.Text = "Устройство";
 		this.Load += new System.EventHandler(this.AddDeviceForm_Load);
+		// closing by the window's button stops a running search as Отмена does
+		this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.buttonCancelClick);
 		this.panel1.ResumeLayout(false);
 		this.panel1.PerformLayout();
 		((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
@@ -450,7 +452,7 @@ public class AddDeviceForm : Form
 					{
 						MessageBox.Show(MainForm.Service.PCLDriver.ErrorMessage,"Ошибка",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 						MainForm.Service.LogAddMessage(this,MainForm.Service.PCLDriver.ErrorMessage);
-						DialogResult = DialogResult.Cancel;
+						Invoke((MethodInvoker)delegate { DialogResult = DialogResult.Cancel; });
 						// The thread ends itself after each final outcome, so the loop exits only
 						// by these returns.
 						procces.Abort();
@@ -461,7 +463,7 @@ public class AddDeviceForm : Form
 				case -1:
 				{
 					MessageBox.Show("Адрес устройства ["+Convert.ToString(DevAddress)+"].\nДанный адрес уже присутствует в сети (код ошибки)!","Ошибка",MessageBoxButtons.OK,MessageBoxIcon.Warning);
-					DialogResult=DialogResult.Cancel;
+					Invoke((MethodInvoker)delegate { DialogResult=DialogResult.Cancel; });
 					procces.Abort();
 					return;
 				}
@@ -472,40 +474,47 @@ public class AddDeviceForm : Form
 					{
 						if (t.TypeID==myDeviceTypeID)
 						{
-							if (newDeviceForm==true)
+							// Controls and the database are used on the form's own thread.
+							Invoke((MethodInvoker)delegate
 							{
-								//если найден тип то добавляем объект и закрываем диалоговое окно
-								device=new Device(new DeviceType(t),this.NameBox.Text,DevAddress,strMAC,DevInterFace,this.CommentBox.Text);
-                                device.Type.IsTemplate = false;
-								MainForm.DataBase.Add(device);
-							}
-							else
-							{
-								//замена имени устройства в ИК командах
-								if (deviceToShow.Name!=this.NameBox.Text)
+								if (newDeviceForm==true)
 								{
-									foreach (BaseObject obj in MainForm.DataBase)
-									{
-										if (obj is IRCommand)
-											if ((obj as IRCommand).DeviceName==deviceToShow.Name)
-												(obj as IRCommand).DeviceName=NameBox.Text;
-									}
+									//если найден тип то добавляем объект и закрываем диалоговое окно
+									device=new Device(new DeviceType(t),this.NameBox.Text,DevAddress,strMAC,DevInterFace,this.CommentBox.Text);
+									device.Type.IsTemplate = false;
+									MainForm.DataBase.Add(device);
 								}
-								//записываем текущее устройство
-								deviceToShow.Name=this.NameBox.Text;
-								deviceToShow.Address=DevAddress;
-								deviceToShow.Comment=this.CommentBox.Text;
-								deviceToShow.InterFace=DevInterFace;
-								deviceToShow.Type=new DeviceType(t as DeviceType);
-							}
+								else
+								{
+									//замена имени устройства в ИК командах
+									if (deviceToShow.Name!=this.NameBox.Text)
+									{
+										foreach (BaseObject obj in MainForm.DataBase)
+										{
+											if (obj is IRCommand)
+												if ((obj as IRCommand).DeviceName==deviceToShow.Name)
+													(obj as IRCommand).DeviceName=NameBox.Text;
+											// и в скриптах, как при ручном выборе типа
+											if (obj is Script)
+												(obj as Script).FindAndChangeName(deviceToShow.Name,NameBox.Text);
+										}
+									}
+									//записываем текущее устройство
+									deviceToShow.Name=this.NameBox.Text;
+									deviceToShow.Address=DevAddress;
+									deviceToShow.Comment=this.CommentBox.Text;
+									deviceToShow.InterFace=DevInterFace;
+									deviceToShow.Type=new DeviceType(t as DeviceType);
+								}
+							});
 							MessageBox.Show("Найдено устройство "+t.Name,"Информация",MessageBoxButtons.OK,MessageBoxIcon.Information);
-							DialogResult=DialogResult.OK;
+							Invoke((MethodInvoker)delegate { DialogResult=DialogResult.OK; });
 							procces.Abort();
 							return;
 						}
 					}
 					MessageBox.Show("Идентификатор найденного устройства неизвестен (код ошибки)!\nПроверьте незарегистрированные устройства.","Ошибка",MessageBoxButtons.OK,MessageBoxIcon.Warning);
-					DialogResult=DialogResult.Cancel;
+					Invoke((MethodInvoker)delegate { DialogResult=DialogResult.Cancel; });
 					procces.Abort();
 					return;
 				}
@@ -698,7 +707,10 @@ public class AddDeviceForm : Form
 		{
 			if (newDeviceForm==false)
 				if (NameBox.Text==deviceToShow.Name)
+				{
+					dublicateName=false;
 					return;
+				}
 			NameBox.BackColor=Color.FromArgb(255,192,192);
 			//ERROR
 			dublicateName=true;

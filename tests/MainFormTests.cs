@@ -231,6 +231,12 @@ public class MainFormTests
             Click(form, "отключитьToolStripMenuItem");
             Assert.False(((Operator)((Script)MainForm.DataBase.GetObjectByName("Копия")).ifArray[0]).Enabled);
             Assert.True(op.Enabled);
+
+            // With no script selected, moving one up or down keeps every script.
+            scripts.SelectedItems.Clear();
+            foreach (string move in new[] { "поднятьToolStripMenuItem_Click", "опуститьToolStripMenuItem_Click" })
+                typeof(MainForm).GetMethod(move, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            Assert.NotNull(MainForm.DataBase.GetObjectByName("Исходный"));
         }
         finally
         {

@@ -227,6 +227,8 @@ namespace CONFIGURATOR
 		// Событие Вызов контекстного меню для "Поднять на один"
 		private void поднятьToolStripMenuItem_Click(object sender, EventArgs e)
 		{
+			if(ScriptListBox.SelectedItems.Count == 0)
+				return;
 			// Script order is the order scripts sit in DataBase, so moving one means pulling every
 			// listed script out and re-adding all of them in the new order.
 			ArrayList tmpArr = new ArrayList();
@@ -282,6 +284,8 @@ namespace CONFIGURATOR
 		// Событие Вызов контекстного меню для "Опустить на один"
 		private void опуститьToolStripMenuItem_Click(object sender, EventArgs e)
 		{
+			if(ScriptListBox.SelectedItems.Count == 0)
+				return;
 			// Same remove-all and re-add pattern as moving up, so the DataBase order follows the
 			// new list order.
 			ArrayList tmpArr = new ArrayList();

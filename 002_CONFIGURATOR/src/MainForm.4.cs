@@ -243,11 +243,11 @@ namespace CONFIGURATOR
 			int file2byte;
 
 			// Files opened with FileMode.Open must already exist, or the FileStream constructor
-			// throws.
+			// throws. They are only read, so a read-only firmware file opens as well.
 			if(file1 == file2)	return true;
 
-			FileStream fs1 = new FileStream(file1, FileMode.Open);
-			FileStream fs2 = new FileStream(file2, FileMode.Open);
+			FileStream fs1 = new FileStream(file1, FileMode.Open, FileAccess.Read);
+			FileStream fs2 = new FileStream(file2, FileMode.Open, FileAccess.Read);
 
 			// Check the file sizes. If they are not the same, the files are not the same.
 			if (fs1.Length != fs2.Length)

@@ -83,6 +83,14 @@ public class OperatorTests
         Pick(form, "OperationBox", "равно");
         Pick(form, "Right1Box", "Ключ");
         Pick(form, "Right2Box", "К1");
+        // A click beside the items of a value column deselects it and takes OK away again.
+        foreach (string list in new[] { "Right2Box", "Right1Box" })
+        {
+            ((ListView)Field(form, list)).SelectedItems.Clear();
+            Assert.False(((Button)Field(form, "button1")).Enabled);
+            Pick(form, "Right1Box", "Ключ");
+            Pick(form, "Right2Box", "К1");
+        }
         Run(form, "button1_Click");
 
         Script script = new Script("S", "", LogicType.Conjunction);

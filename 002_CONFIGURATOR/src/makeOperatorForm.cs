@@ -1039,6 +1039,7 @@ namespace CONFIGURATOR
 			
 			if(Right1Box.SelectedItems.Count == 0)
 			{
+				button1.Enabled = false;
 				return;
 			}
 			
@@ -1330,13 +1331,14 @@ namespace CONFIGURATOR
 		#endregion
 
 		/// <summary>
-		/// OK is enabled only here or for the no-value operations. That means the dialog can only
-		/// finish when all required columns are chosen.
+		/// OK is enabled only here or for the no-value operations, and taken away when the value is
+		/// deselected. That means the dialog can only finish when all required columns are chosen.
 		/// </summary>
 		private void listBox5_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			if(Right2Box.SelectedItems.Count == 0)
 			{
+				button1.Enabled = false;
 				return;
 			}
 			

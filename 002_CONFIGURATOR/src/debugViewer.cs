@@ -228,6 +228,8 @@ namespace CONFIGURATOR
             (buttonsArray[index] as buttons).Dispose();
             buttonsArray.RemoveAt(index);
 
+            isFocus.RemoveAt(index);
+
             Start();
         }
 
@@ -443,14 +445,14 @@ namespace CONFIGURATOR
                                     //если был отлуп после запроса
                                     if (MainForm.Service.PCLDriver.ErrorMessage != "ok")
                                     {
-                                        (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192);
+                                        (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192); });
                                         (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
                                                                                 (textBoxValueArray[i] as TextBox),
                                                                                 "Нет контроллера");
                                     }
                                     else
                                     {
-                                        (textBoxValueArray[i] as TextBox).BackColor = Color.White;
+                                        (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.White; });
                                         (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
                                                                                 (textBoxValueArray[i] as TextBox),
                                                                                 Convert.ToString(numericValue));
@@ -462,14 +464,14 @@ namespace CONFIGURATOR
                                     //если был отлуп после запроса
                                     if (MainForm.Service.PCLDriver.ErrorMessage != "ok")
                                     {
-                                        (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192);
+                                        (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192); });
                                         (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
                                                                                 (textBoxValueArray[i] as TextBox),
                                                                                 "Нет контроллера");
                                     }
                                     else
                                     {
-                                        (textBoxValueArray[i] as TextBox).BackColor = Color.White;
+                                        (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.White; });
                                         (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
                                                                                 (textBoxValueArray[i] as TextBox),
                                                                                 Convert.ToString(numericValue));
@@ -486,14 +488,14 @@ namespace CONFIGURATOR
                                 //если был отлуп после запроса
                                 if (MainForm.Service.PCLDriver.ErrorMessage != "ok")
                                 {
-                                    (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192);
+                                    (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192); });
                                     (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
                                                                             (textBoxValueArray[i] as TextBox),
                                                                             "Нет контроллера");
                                 }
                                 else
                                 {
-                                    (textBoxValueArray[i] as TextBox).BackColor = Color.White;
+                                    (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.White; });
                                     (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
                                                                             (textBoxValueArray[i] as TextBox),
                                                                             Convert.ToString(numericValue));
@@ -521,21 +523,21 @@ namespace CONFIGURATOR
                                         //если при запросе -1, но пришёл ответ какой-то, то ошибка связи в устройством
                                         if (numericValue == -1 && MainForm.Service.PCLDriver.ErrorMessage != "ok")
                                         {
-                                            (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192);
+                                            (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192); });
                                             (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
                                                                                     (textBoxValueArray[i] as TextBox),
                                                                                     "Нет связи с контроллером");
                                         }
                                         else if (numericValue == -1 && MainForm.Service.PCLDriver.ErrorMessage == "ok")
                                         {
-                                            (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192);
+                                            (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192); });
                                             (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
                                                                                     (textBoxValueArray[i] as TextBox),
                                                                                     "Нет связи с устройством");
                                         }
                                         else
                                         {
-                                            (textBoxValueArray[i] as TextBox).BackColor = Color.White;
+                                            (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.White; });
 
                                             // Raw node value is scaled linearly. For example, with
                                             // A = 0.1, B = -40 and a raw value of 500, the box
@@ -687,17 +689,18 @@ namespace CONFIGURATOR
                         {
                             try
                             {
-                                // Device values are always written as Int32 raw values; the A and
-                                // B scaling used for display is not undone here. A failed write or
-                                // conversion is dropped, and the typed text stays in the box.
+                                // Device values are written as Int32 raw values, with the A and B
+                                // scaling used for display undone. If the text does not convert,
+                                // the box is emptied and the next poll fills it again.
                                 MainForm.Service.PCLDriver.SetNodeVar(
                                                     checkedDevice.InterFace,
                                                     checkedDevice.Address,
                                                     i_fields.Address,
-                                                    Convert.ToInt32((textBoxValueArray[findIndex] as TextBox).Text));
+                                                    Convert.ToInt32((Convert.ToDouble((textBoxValueArray[findIndex] as TextBox).Text) - i_fields.B) / i_fields.A));
                             }
                             catch
                             {
+                                (textBoxValueArray[findIndex] as TextBox).Text = "";
                             }
                             //снимаем фокус после ключа поиска и подгружаем в поле введённое значение
                             isFocus[findIndex] = false;

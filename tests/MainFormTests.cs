@@ -132,8 +132,20 @@ public class MainFormTests
         {
             Assert.StartsWith("NetPlc on", netPlc.StandardOutput.ReadLine());
             Field<ComboBox>(form, "cboInterface").SelectedIndex = 1;
+            // The fields take no letters; a port above 65535 or a count too long for a number
+            // falls back.
+            Action<string, EventArgs> handle = (name, args) => typeof(AccessForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, args });
+            KeyPressEventArgs letter = new KeyPressEventArgs('a');
+            handle("txtNumberTry_KeyPress", letter);
+            Assert.True(letter.Handled);
+            Field<TextBox>(form, "txtNumberTry").Text = "99999999999";
+            handle("txtNumberTry_Leave", EventArgs.Empty);
+            Assert.Equal("3", Field<TextBox>(form, "txtNumberTry").Text);
             Field<TextBox>(form, "txtIP").Text = "127.0.0.1:" + port;
-            typeof(AccessForm).GetMethod("txtIP_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            handle("txtIP_Enter", EventArgs.Empty);
+            Field<TextBox>(form, "txtIP").Text = "127.0.0.1:70000";
+            handle("txtIP_Leave", EventArgs.Empty);
+            Assert.Equal("127.0.0.1:" + port, Field<TextBox>(form, "txtIP").Text);
             Field<TextBox>(form, "txtPassword").Text = "abcd";
             Field<TextBox>(form, "txtNetPassword").Text = "wrong";
             Modal.Answer(() => Click(form, "cmdConnect"), "OK");

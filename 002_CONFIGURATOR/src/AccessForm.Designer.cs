@@ -212,7 +212,7 @@ namespace CONFIGURATOR
                         txtTimeWait.Text = strRead.Substring(strBegin.Length);
 
                         int iTmp;
-                        try { iTmp = int.Parse(txtTimeWait.Text); } catch (FormatException) { iTmp = 0; }
+                        try { iTmp = int.Parse(txtTimeWait.Text); } catch (Exception) { iTmp = 0; }
                         if (iTmp == 0) iTmp = 5;
                         txtTimeWait.Text = iTmp.ToString();
                         program.PlcTimeWaitAnswer = int.Parse(txtTimeWait.Text);
@@ -224,7 +224,7 @@ namespace CONFIGURATOR
                         txtNumberTry.Text = strRead.Substring(strBegin.Length);
 
                         int iTmp;
-                        try { iTmp = int.Parse(txtNumberTry.Text); } catch (FormatException) { iTmp = 0; }
+                        try { iTmp = int.Parse(txtNumberTry.Text); } catch (Exception) { iTmp = 0; }
                         if (iTmp == 0) iTmp = 3;
                         txtNumberTry.Text = iTmp.ToString();
                         program.PlcNumberTryConnection = int.Parse(txtNumberTry.Text);
@@ -248,6 +248,7 @@ namespace CONFIGURATOR
         private int ReadSingleModbusUDPRegister(byte lbAddrDev, ushort lwNumbRegister, string remoteIPAddress, int remoteIPPort, string localIPAddress, int localIPPort, int receiveTimeout)
         {
             int recCount = -1;
+            Socket udpClient = null;
             try
             {
                 ushort wa;
@@ -276,7 +277,7 @@ namespace CONFIGURATOR
                 else return -1;
 
                 // Create udp connection
-                Socket udpClient = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                udpClient = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 udpClient.SendTimeout = 1000;
                 udpClient.ReceiveTimeout = receiveTimeout * 1000;
 
@@ -322,6 +323,9 @@ namespace CONFIGURATOR
             }
             catch
             {
+                // a timeout or a failed send closes the socket as well, so its port is free again
+                if (udpClient != null)
+                    udpClient.Close();
                 recCount = -1;
             }
             return recCount;
@@ -330,6 +334,7 @@ namespace CONFIGURATOR
         private int WriteMultipleModbusUDPRegister(byte lbAddrDev, ushort lwNumbFirstRegister, ushort[] registers, string remoteIPAddress, int remoteIPPort, string localIPAddress, int localIPPort, int receiveTimeout)
         {
             int recCount = -1;
+            Socket udpClient = null;
             try
             {
                 int i, j;
@@ -372,7 +377,7 @@ namespace CONFIGURATOR
                 else return -1;
 
                 // Create udp connection
-                Socket udpClient = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                udpClient = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 udpClient.SendTimeout = 1000;
                 udpClient.ReceiveTimeout = receiveTimeout * 1000;
 
@@ -419,6 +424,9 @@ namespace CONFIGURATOR
             }
             catch
             {
+                // a timeout or a failed send closes the socket as well, so its port is free again
+                if (udpClient != null)
+                    udpClient.Close();
                 recCount = -1;
             }
             return recCount;
@@ -528,13 +536,14 @@ namespace CONFIGURATOR
 
         private void txtIP_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (Char.IsDigit(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == ':') e.Handled = false;
+            e.Handled = !(Char.IsDigit(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == ':' || Char.IsControl(e.KeyChar));
         }
 
         private void txtIP_Leave(object sender, System.EventArgs e)
         {
-            // Check IP address format
-            if (Regex.Match(txtIP.Text, @"^\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}\:\d{1,5}?$").Success == false)
+            // Check IP address format and that the port is one
+            if (Regex.Match(txtIP.Text, @"^\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}\:\d{1,5}?$").Success == false
+                || int.Parse(txtIP.Text.Substring(txtIP.Text.IndexOf(":") + 1)) > IPEndPoint.MaxPort)
             {
                 txtIP.Text = prevIPAddrAndPort;
             }
@@ -551,13 +560,13 @@ namespace CONFIGURATOR
 
         private void txtNumberTry_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (Char.IsDigit(e.KeyChar)) e.Handled = false;
+            e.Handled = !(Char.IsDigit(e.KeyChar) || Char.IsControl(e.KeyChar));
         }
 
         private void txtNumberTry_Leave(object sender, System.EventArgs e)
         {
             int iTmp;
-            try { iTmp = int.Parse(txtNumberTry.Text); } catch (FormatException) { iTmp = 0; }
+            try { iTmp = int.Parse(txtNumberTry.Text); } catch (Exception) { iTmp = 0; }
             if (iTmp == 0) iTmp = 3;
             txtNumberTry.Text = iTmp.ToString();
             program.PlcNumberTryConnection = int.Parse(txtNumberTry.Text);
@@ -565,13 +574,13 @@ namespace CONFIGURATOR
 
         private void txtTimeWait_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (Char.IsDigit(e.KeyChar)) e.Handled = false;
+            e.Handled = !(Char.IsDigit(e.KeyChar) || Char.IsControl(e.KeyChar));
         }
 
         private void txtTimeWait_Leave(object sender, System.EventArgs e)
         {
             int iTmp;
-            try { iTmp = int.Parse(txtTimeWait.Text); } catch (FormatException) { iTmp = 0; }
+            try { iTmp = int.Parse(txtTimeWait.Text); } catch (Exception) { iTmp = 0; }
             if (iTmp == 0) iTmp = 5;
             txtTimeWait.Text = iTmp.ToString();
             program.PlcTimeWaitAnswer = int.Parse(txtTimeWait.Text);

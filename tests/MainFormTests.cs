@@ -66,6 +66,28 @@ public class MainFormTests
         }
     }
 
+    // A type library that does not read is reported, and its file is left free to be put right.
+    [Fact]
+    public void BrokenTypeLibraryIsReportedAndLeftFree()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "TypesLibrary.xml"), "<ArrayOfAnyType>");
+        MainForm form = new MainForm("", 0, new byte[16]);
+        try
+        {
+            Environment.CurrentDirectory = dir;
+            Assert.Contains("Не удалось открыть файл библиотеки типов устройств.", Modal.Answer(() =>
+                typeof(MainForm).GetMethod("Form1_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty }), "OK")[0]);
+            File.WriteAllText(Path.Combine(dir, "TypesLibrary.xml"), "");
+        }
+        finally
+        {
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            form.Dispose();
+        }
+    }
+
     static T Field<T>(AccessForm form, string name)
     {
         return (T)typeof(AccessForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);

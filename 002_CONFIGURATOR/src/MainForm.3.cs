@@ -969,7 +969,7 @@ namespace CONFIGURATOR
 				
 				mkOperForm._operator = new DataLib.Operator(op);
 			}
-			else return;
+			else { mkOperForm.Dispose(); return; }
 			
 			// On OK the new operator is added to the end of the selected script's IF list. The
 			// form is disposed either way.

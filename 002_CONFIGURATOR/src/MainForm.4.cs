@@ -21,7 +21,7 @@ namespace CONFIGURATOR
 
 				// A device drop puts the device name in LeftOperand1, while variables and timers
 				// put a type tag in LeftOperand1 and their name in LeftOperand2. Any other dragged
-				// data returns before the dialog is shown.
+				// data returns before the dialog is shown, and the unused dialog is disposed.
 				if(e.Data.GetData("DataLib.Device") is Device)
 				{
 					oper = new Operator();
@@ -51,7 +51,7 @@ namespace CONFIGURATOR
 							oper.RightOperand2 = null;
 							x._operator = oper;
 						}
-						else return;
+						else { x.Dispose(); return; }
 
 				// The operator is added to the THEN list of the script selected in ScriptListBox
 				// only when the dialog returns OK; the first selected item must exist, or indexing
@@ -113,7 +113,7 @@ namespace CONFIGURATOR
 							oper.RightOperand2 = null;
 							x._operator = oper;
 						}
-						else return;
+						else { x.Dispose(); return; }
 
 				// The same as the THEN drop, except the operator is added to the elseArray of the
 				// selected script.

@@ -614,11 +614,12 @@ namespace CONFIGURATOR
             // constructor runs.
             MainForm.DataBase = new DataBase();
 
+            XmlTextReader reader = null;
             try
             {
                 // The device type library is read by a relative path, so it is looked up in the
                 // current working directory.
-                XmlTextReader reader = new XmlTextReader("TypesLibrary.xml");
+                reader = new XmlTextReader("TypesLibrary.xml");
                 // Setting XmlResolver to null means external resources referenced by the file are
                 // not resolved while it is read.
                 reader.XmlResolver = null;
@@ -630,6 +631,8 @@ namespace CONFIGURATOR
             }
             catch
             {
+                if (reader != null)
+                    reader.Close();
                 // Any failure while reading the library ends Load here. The port number is then
                 // never passed to the driver, and the status is not refreshed.
                 MessageBox.Show("Не удалось открыть файл библиотеки типов устройств.", "Ошибка",

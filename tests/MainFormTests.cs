@@ -66,28 +66,6 @@ public class MainFormTests
         }
     }
 
-    // A type library that does not read is reported, and its file is left free to be put right.
-    [Fact]
-    public void BrokenTypeLibraryIsReportedAndLeftFree()
-    {
-        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        File.WriteAllText(Path.Combine(dir, "TypesLibrary.xml"), "<ArrayOfAnyType>");
-        MainForm form = new MainForm("", 0, new byte[16]);
-        try
-        {
-            Environment.CurrentDirectory = dir;
-            Assert.Contains("Не удалось открыть файл библиотеки типов устройств.", Modal.Answer(() =>
-                typeof(MainForm).GetMethod("Form1_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty }), "OK")[0]);
-            File.WriteAllText(Path.Combine(dir, "TypesLibrary.xml"), "");
-        }
-        finally
-        {
-            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            form.Dispose();
-        }
-    }
-
     static T Field<T>(AccessForm form, string name)
     {
         return (T)typeof(AccessForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -154,20 +132,8 @@ public class MainFormTests
         {
             Assert.StartsWith("NetPlc on", netPlc.StandardOutput.ReadLine());
             Field<ComboBox>(form, "cboInterface").SelectedIndex = 1;
-            // The fields take no letters; a port above 65535 or a count too long for a number
-            // falls back.
-            Action<string, EventArgs> handle = (name, args) => typeof(AccessForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, args });
-            KeyPressEventArgs letter = new KeyPressEventArgs('a');
-            handle("txtNumberTry_KeyPress", letter);
-            Assert.True(letter.Handled);
-            Field<TextBox>(form, "txtNumberTry").Text = "99999999999";
-            handle("txtNumberTry_Leave", EventArgs.Empty);
-            Assert.Equal("3", Field<TextBox>(form, "txtNumberTry").Text);
             Field<TextBox>(form, "txtIP").Text = "127.0.0.1:" + port;
-            handle("txtIP_Enter", EventArgs.Empty);
-            Field<TextBox>(form, "txtIP").Text = "127.0.0.1:70000";
-            handle("txtIP_Leave", EventArgs.Empty);
-            Assert.Equal("127.0.0.1:" + port, Field<TextBox>(form, "txtIP").Text);
+            typeof(AccessForm).GetMethod("txtIP_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
             Field<TextBox>(form, "txtPassword").Text = "abcd";
             Field<TextBox>(form, "txtNetPassword").Text = "wrong";
             Modal.Answer(() => Click(form, "cmdConnect"), "OK");

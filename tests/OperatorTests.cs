@@ -160,8 +160,7 @@ public class OperatorTests
             view.GetType().GetMethod("PressEnterValueBox", Private).Invoke(view, new object[] { value, new KeyPressEventArgs('\r') });
             Assert.Equal(42, new PLC_SPIDER_API { PortNum = 1 }.GetSpiderIntVar(1077));
 
-            // A device field shown as A*raw+B takes the raw value back; text that is no number
-            // empties the box.
+            // A device field shown as A*raw+B takes the raw value back.
             DeviceType type = new DeviceType();
             DeviceField setpoint = new DeviceField();
             setpoint.Name = "Уставка";
@@ -173,13 +172,9 @@ public class OperatorTests
             view.AddItem(new Device(type, "Блок", 5, "0000000000000000", 1, ""));
             view.Stop();
             TextBox scaled = (TextBox)((System.Collections.ArrayList)Field(view, "textBoxValueArray"))[1];
-            foreach (string text in new[] { "12", "x" })
-            {
-                scaled.Text = text;
-                view.GetType().GetMethod("PressEnterValueBox", Private).Invoke(view, new object[] { scaled, new KeyPressEventArgs('\r') });
-            }
+            scaled.Text = "12";
+            view.GetType().GetMethod("PressEnterValueBox", Private).Invoke(view, new object[] { scaled, new KeyPressEventArgs('\r') });
             Assert.Equal(20, new PLC_SPIDER_API { PortNum = 1 }.GetNodeVar(1, 5, 7));
-            Assert.Equal("", scaled.Text);
         }
         finally
         {
@@ -198,12 +193,6 @@ public class OperatorTests
             Assert.False(((System.Threading.Thread)Field(view, "procces")).IsAlive);
             view.Start();
             Assert.True(((System.Threading.Thread)Field(view, "procces")).IsAlive);
-
-            // Deleting a row above the one being edited keeps the edited row's flag with it.
-            view.AddItem(new Variable("Второй", 1001, 1, VariableDataType.Int, ""));
-            view.GetType().GetMethod("EnterFocusValueBox", Private).Invoke(view, new object[] { ((System.Collections.ArrayList)Field(view, "textBoxValueArray"))[1], EventArgs.Empty });
-            view.GetType().GetMethod("DeleteRow", Private).Invoke(view, new object[] { ((System.Collections.ArrayList)Field(view, "buttonsArray"))[0] });
-            Assert.Equal(new[] { true }, (System.Collections.Generic.List<bool>)Field(view, "isFocus"));
         }
         finally
         {

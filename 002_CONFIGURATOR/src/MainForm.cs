@@ -664,6 +664,7 @@ namespace CONFIGURATOR
                 debugView.TerminateProccess();
                 Service.PCLDriver.Close();
                 // закрываем драйвер            
+                frmDialog.Dispose();
             }
             else
             {

@@ -520,7 +520,7 @@ namespace CodeGenerator
 											//Дробное число
 											stream.Write("(" + SmsIfReceiveCode((ObjLeft2 as SMS).Message, (ObjLeft2 as SMS).PhoneNumber));
 											stream.Write(" && pTmpFlt[0]" + GetIfOperationSign(op.SignOperation));
-											stream.Write( (ObjRight2 as string).Replace(",",".") );
+											stream.Write( ObjRight2 as string );
 										}
 										stream.Write(")");
 									}

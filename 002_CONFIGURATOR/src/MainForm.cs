@@ -664,14 +664,13 @@ namespace CONFIGURATOR
                 debugView.TerminateProccess();
                 Service.PCLDriver.Close();
                 // закрываем драйвер            
-                frmDialog.Dispose();
             }
             else
             {
                 // Any answer other than OK cancels the close and keeps the form open.
                 e.Cancel = true;
-                frmDialog.Dispose();
             }
+            frmDialog.Dispose();
             
         }
 

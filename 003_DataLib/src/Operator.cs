@@ -250,11 +250,11 @@ namespace DataLib
                 _rightOperandType2 = RightOperand2;
             }
 
-            // The field is named by the operand text, so a field the type no longer has still shows.
+            // A field the type no longer has is shown by the operand text it was kept as.
             if (_leftOperandType1 is Device)
             {
                 _result += "'" + (_leftOperandType1 as Device).Name;
-                _result += "." + (LeftOperand2 as string) + "'";
+                _result += "." + (_leftOperandType2 is DeviceField ? (_leftOperandType2 as DeviceField).Name : _leftOperandType2 as string) + "'";
             }
             else if (_leftOperandType1 is string)
             {
@@ -310,7 +310,7 @@ namespace DataLib
             if (_rightOperandType1 is Device)
             {
                 _result += "'" + (_rightOperandType1 as Device).Name;
-                _result += "." + (RightOperand2 as string) + "'";
+                _result += "." + (_rightOperandType2 is DeviceField ? (_rightOperandType2 as DeviceField).Name : _rightOperandType2 as string) + "'";
             }
             else if (_rightOperandType1 is string)
             {

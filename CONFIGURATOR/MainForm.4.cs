@@ -132,7 +132,7 @@ namespace CONFIGURATOR
 
 		private void информацияОПЛКToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			plсInfoForm f = new plсInfoForm();
+			plcInfoForm f = new plcInfoForm();
 			f.ShowDialog();
 			f.Dispose();
 		}

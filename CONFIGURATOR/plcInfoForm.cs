@@ -9,7 +9,7 @@ using CONFIGURATOR.Properties;
 
 namespace CONFIGURATOR
 {
-    public class plсInfoForm : Form
+    public class plcInfoForm : Form
     {
         private Panel panel1;
         private Label label4;
@@ -112,7 +112,7 @@ namespace CONFIGURATOR
             pictureBox2.TabIndex = 29;
             pictureBox2.TabStop = false;
             // 
-            // plсInfoForm
+            // plcInfoForm
             // 
             AcceptButton = button2;
             AutoScaleDimensions = new SizeF(6F, 13F);
@@ -126,10 +126,10 @@ namespace CONFIGURATOR
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
-            Name = "plсInfoForm";
+            Name = "plcInfoForm";
             StartPosition = FormStartPosition.CenterParent;
             Text = "Информация о ПЛК";
-            Load += new System.EventHandler(plсInfoForm_Load);
+            Load += new System.EventHandler(plcInfoForm_Load);
             panel1.ResumeLayout(false);
             panel1.PerformLayout();
             ((ISupportInitialize)(pictureBox1)).EndInit();
@@ -138,13 +138,13 @@ namespace CONFIGURATOR
             PerformLayout();
         }
 
-        public plсInfoForm()
+        public plcInfoForm()
         {
             InitializeComponent();
         }
 
         #region CODE
-        private void plсInfoForm_Load(object sender, System.EventArgs e)
+        private void plcInfoForm_Load(object sender, System.EventArgs e)
         {
             // UpdateSpiderInfo не сообщает, ответил ли контроллер, поэтому сначала GetInfo.
             if (!MainForm.Service.PCLDriver.GetInfo("PLC_Info.dat"))

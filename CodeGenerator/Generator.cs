@@ -17,11 +17,11 @@ namespace CodeGenerator
 		/// significant nibble first; for example 'A' (0x0041) becomes "0041". Characters outside
 		/// the BMP give two groups, one per surrogate.
 		/// </summary>
-		private static string GetUnicodeString(string theUtf8String)
+		private static string GetUnicodeString(string text)
 		{
             System.Text.Encoding utf8 = System.Text.Encoding.UTF8;
             System.Text.Encoding unicode = System.Text.Encoding.Unicode;
-            byte[] utf8Bytes = utf8.GetBytes(theUtf8String);
+            byte[] utf8Bytes = utf8.GetBytes(text);
             byte[] unicodeBytes = System.Text.Encoding.Convert(utf8, unicode, utf8Bytes);
             int unicodeCharacterCount = unicode.GetCharCount(unicodeBytes, 0, unicodeBytes.Length);
             Char[] unicodeChars = new Char[unicodeCharacterCount];
@@ -147,7 +147,7 @@ namespace CodeGenerator
 			Str += "pTimeCmp(";
 			if (datetime.Day != "-1")
 			{
-				Str += Convert.ToString(datetime.Day);
+				Str += datetime.Day;
 			}
 			else
 			{
@@ -156,7 +156,7 @@ namespace CodeGenerator
 			Str += ",";		
 			if (datetime.Month != "-1")
 			{				
-				Str += Convert.ToString(datetime.Month);			
+				Str += datetime.Month;			
 			}
 			else
 			{
@@ -165,7 +165,7 @@ namespace CodeGenerator
 			Str += ",";
 			if (datetime.Year != "-1")
 			{				
-				Str += Convert.ToString(datetime.Year);			
+				Str += datetime.Year;			
 			}
 			else
 			{
@@ -174,7 +174,7 @@ namespace CodeGenerator
 			Str += ",";
 			if (datetime.Hour != "-1")
 			{				
-				Str += Convert.ToString(datetime.Hour);			
+				Str += datetime.Hour;			
 			}
 			else
 			{
@@ -183,7 +183,7 @@ namespace CodeGenerator
 			Str += ",";
 			if (datetime.Minute != "-1")
 			{				
-				Str += Convert.ToString(datetime.Minute);			
+				Str += datetime.Minute;			
 			}
 			else
 			{
@@ -192,7 +192,7 @@ namespace CodeGenerator
 			Str += ",";
 			if (datetime.Second != "-1")
 			{				
-				Str += Convert.ToString(datetime.Second);			
+				Str += datetime.Second;			
 			}
 			else
 			{
@@ -201,7 +201,7 @@ namespace CodeGenerator
 			Str += ",";	
 			if (datetime.DayOfWeek != "-1")
 			{				
-				Str += Convert.ToString(datetime.DayOfWeek);			
+				Str += datetime.DayOfWeek;			
 			}
 			else
 			{
@@ -296,14 +296,14 @@ namespace CodeGenerator
 		/// or "))" so the parentheses balance; the last operator is recognised by reference to the
 		/// final list element.
 		/// </summary>
-		private static void MakeIF(StreamWriter stream, Script script1, DataBase dataset)
+		private static void MakeIF(StreamWriter stream, Script script, DataBase dataset)
 		{	
 			List<Operator> ifarray = new List<Operator>();
-			foreach(Operator op0 in script1.ifArray)
+			foreach(Operator oper in script.ifArray)
 			{
-				if(op0.Enabled == true)
+				if(oper.Enabled == true)
 				{
-					ifarray.Add(op0);
+					ifarray.Add(oper);
 				}
 			}
 			stream.Write("if(");
@@ -431,7 +431,7 @@ namespace CodeGenerator
 							// with it or the parentheses break.
 							if (op != ifarray[ifarray.Count - 1])
 							{
-								if (script1.LogicType == LogicType.Conjunction)
+								if (script.LogicType == LogicType.Conjunction)
 								{
 									stream.Write(") && ");
 								}
@@ -454,7 +454,7 @@ namespace CodeGenerator
 							// right operand.
 							if(op.SignOperation == "получена")
 							{
-								stream.Write( SmsIfReceiveCode((ObjLeft2 as SMS).Message, Convert.ToString((ObjLeft2 as SMS).PhoneNumber)) );	
+								stream.Write( SmsIfReceiveCode((ObjLeft2 as SMS).Message, (ObjLeft2 as SMS).PhoneNumber) );	
 							}
 							else
 							{
@@ -539,7 +539,7 @@ namespace CodeGenerator
 						// code, because the comparison is already complete.
 						if (op != ifarray[ifarray.Count - 1])
 						{
-							if (script1.LogicType == LogicType.Conjunction)
+							if (script.LogicType == LogicType.Conjunction)
 							{
 								stream.Write(") && ");
 							}
@@ -821,11 +821,11 @@ namespace CodeGenerator
 						stream.Write( TimeCompareCode(datetimeLeft, currOperation) );
 						if (op != ifarray[ifarray.Count - 1])
 						{
-							if (script1.LogicType == LogicType.Conjunction)
+							if (script.LogicType == LogicType.Conjunction)
 							{
 								stream.Write(") && ");
 							}
-							else if (script1.LogicType == LogicType.Disjunction)
+							else if (script.LogicType == LogicType.Disjunction)
 							{
 								stream.Write(") || ");
 							}
@@ -880,7 +880,7 @@ namespace CodeGenerator
 				
 				if(op != ifarray[ifarray.Count - 1])
 				{
-					if(script1.LogicType == LogicType.Conjunction)
+					if(script.LogicType == LogicType.Conjunction)
 					{
 						stream.Write(") && ");
 					}
@@ -989,7 +989,7 @@ namespace CodeGenerator
 						// value and closing code.
 						if(Oper.SignOperation == "послать")
 						{
-							stream.Write( SmsSendEmptyCode((ObjLeft2 as SMS).Message, Convert.ToString((ObjLeft2 as SMS).PhoneNumber)) );
+							stream.Write( SmsSendEmptyCode((ObjLeft2 as SMS).Message, (ObjLeft2 as SMS).PhoneNumber) );
 							return;
 						}
 						else if(Oper.SignOperation == "послать с параметром")
@@ -1064,7 +1064,7 @@ namespace CodeGenerator
 								}
 							}
 							stream.Write(";\r\n");
-							stream.Write( SmsSendCode((ObjLeft2 as SMS).Message, Convert.ToString((ObjLeft2 as SMS).PhoneNumber), isIntParam) );
+							stream.Write( SmsSendCode((ObjLeft2 as SMS).Message, (ObjLeft2 as SMS).PhoneNumber, isIntParam) );
 							return;
 						}
 					}
@@ -1227,9 +1227,9 @@ namespace CodeGenerator
 				// this brace closes.
 				stream = new StreamWriter(StartupPath + "\\compiler\\project\\src\\src.c" );
 				
-				// The DataBase is walked as an ArrayList, so objects are emitted in list order;
+				// The DataBase is walked in its list order, so objects are emitted in that order;
 				// reordering the list reorders scripts in the generated code.
-				foreach(object obj in (ArrayList)dataset)
+				foreach (object obj in dataset)
 				{
 					if(obj is ccpScript)
 					{
@@ -1239,7 +1239,7 @@ namespace CodeGenerator
 				}
 				
 
-				foreach (object obj in (ArrayList)dataset)
+				foreach (object obj in dataset)
 				{
 					if (obj is Script && (obj as Script).Enabled == true)
 					{
@@ -1256,11 +1256,11 @@ namespace CodeGenerator
 						
 						List<Operator> elsearray = new List<Operator>();
 						
-						foreach(Operator op0 in (obj as Script).elseArray)
+						foreach(Operator oper in (obj as Script).elseArray)
 						{
-							if(op0.Enabled == true)
+							if(oper.Enabled == true)
 							{
-								elsearray.Add(op0);
+								elsearray.Add(oper);
 							}
 						}
 						// The else branch is written only when at least one else action is

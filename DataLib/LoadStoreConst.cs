@@ -8,17 +8,11 @@ namespace DataLib
     /// </summary>
     public static class LoadStoreConst
     {
-        /// <summary>
-        /// The identifier Filed is used as is; the written name is "field".
-        /// </summary>
-        public const string Filed = "field";
+        public const string Field = "field";
         public const string Devices = "devices";
         public const string Device = "device";
         public const string Variables = "variables";
-        /// <summary>
-        /// The identifier Varialbe is used as is; the written name is "variable".
-        /// </summary>
-        public const string Varialbe = "variable";
+        public const string Variable = "variable";
         public const string Timers = "timers";
         public const string Timer = "timer";
         public const string SMSes = "smses";

@@ -32,13 +32,12 @@ namespace DataLib
         }
 
         /// <summary>
-        /// Bypasses no rule: Message still goes through the 70-character limit. A null message
-        /// throws on Clone.
+        /// Bypasses no rule: Message still goes through the 70-character limit, and a null
+        /// message throws there.
         /// </summary>
         public void SetAll(string _strMess, string _phoneNumber)
         {
-            // Clone on a string returns the same instance, so this equals assigning the text.
-            Message = _strMess.Clone().ToString();
+            Message = _strMess;
             PhoneNumber = _phoneNumber;
         }
 

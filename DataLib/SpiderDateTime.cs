@@ -151,7 +151,7 @@ namespace DataLib
             // Values are printed as stored, without zero padding.
             if (Day != "-1")
             {
-                _result += Convert.ToString(Day);
+                _result += Day;
             }
             if (Month != "-1")
             {
@@ -159,7 +159,7 @@ namespace DataLib
                 {
                     _result += ".";
                 }
-                _result += Convert.ToString(Month);
+                _result += Month;
             }
             if (Year != "-1")
             {
@@ -167,7 +167,7 @@ namespace DataLib
                 {
                     _result += ".";
                 }
-                _result += Convert.ToString(Year);
+                _result += Year;
             }
             if (Hour != "-1")
             {
@@ -175,7 +175,7 @@ namespace DataLib
                 {
                     _result += ":";
                 }
-                _result += Convert.ToString(Hour);
+                _result += Hour;
             }
             if (Minute != "-1")
             {
@@ -183,7 +183,7 @@ namespace DataLib
                 {
                     _result += ":";
                 }
-                _result += Convert.ToString(Minute);
+                _result += Minute;
             }
             if (Second != "-1")
             {
@@ -191,7 +191,7 @@ namespace DataLib
                 {
                     _result += ":";
                 }
-                _result += Convert.ToString(Second);
+                _result += Second;
             }
 
             // Returns an empty string when every part is "-1"; DayOfWeek is never included.

@@ -428,15 +428,15 @@ public class AddDeviceForm : Form
 	private void DoWork()
 	{
 		
-		int myDeviceTypeID = MainForm.Service.PCLDriver.GetNewDeviceID();
-		long myMAC = MainForm.Service.PCLDriver.GetNewDeviceMAC();
+		int myDeviceTypeID = MainForm.Service.PLCDriver.GetNewDeviceID();
+		long myMAC = MainForm.Service.PLCDriver.GetNewDeviceMAC();
 		while(true)
 		{
 			// The driver is polled every 800 ms until it reports something other than 0.
 			Thread.Sleep(800);
 			// Get device's info : type ID and MAC
-			myDeviceTypeID = MainForm.Service.PCLDriver.GetNewDeviceID();
-			myMAC = MainForm.Service.PCLDriver.GetNewDeviceMAC();
+			myDeviceTypeID = MainForm.Service.PLCDriver.GetNewDeviceID();
+			myMAC = MainForm.Service.PLCDriver.GetNewDeviceMAC();
 			// "X16" pads to 16 hex digits, the same width as the all-zero MAC stored for manually
 			// added devices.
 			string strMAC = myMAC.ToString("X16");
@@ -448,10 +448,10 @@ public class AddDeviceForm : Form
 			{
 				case 0:
 				{
-					if(!MainForm.Service.PCLDriver.SetDeviceAddress(DevInterFace,DevAddress))
+					if(!MainForm.Service.PLCDriver.SetDeviceAddress(DevInterFace,DevAddress))
 					{
-						MessageBox.Show(MainForm.Service.PCLDriver.ErrorMessage,"Ошибка",MessageBoxButtons.OK,MessageBoxIcon.Warning);
-						MainForm.Service.LogAddMessage(this,MainForm.Service.PCLDriver.ErrorMessage);
+						MessageBox.Show(MainForm.Service.PLCDriver.ErrorMessage,"Ошибка",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+						MainForm.Service.LogAddMessage(this,MainForm.Service.PLCDriver.ErrorMessage);
 						Invoke((MethodInvoker)delegate { DialogResult = DialogResult.Cancel; });
 						// The thread ends itself after each final outcome, so the loop exits only
 						// by these returns.

@@ -249,64 +249,64 @@ namespace CONFIGURATOR
 		{	
 			// The driver's port number is synced with the service setting before every command, so
 			// a port changed in the settings takes effect without restarting the driver.
-			if(Service.PCLDriver.PortNum != Service.PortNum)
-				Service.PCLDriver.PortNum = Service.PortNum;
-			switch (Service.PCLDriver.GetState())
+			if(Service.PLCDriver.PortNum != Service.PortNum)
+				Service.PLCDriver.PortNum = Service.PortNum;
+			switch (Service.PLCDriver.GetState())
 			{
 				case 0:
-					if(!Service.PCLDriver.SetStartState())
-						MessageBox.Show(Service.PCLDriver.ErrorMessage);
+					if(!Service.PLCDriver.SetStartState())
+						MessageBox.Show(Service.PLCDriver.ErrorMessage);
 					else
 					{
 						Thread.Sleep(500);
-						if(1 == Service.PCLDriver.GetState())
+						if(1 == Service.PLCDriver.GetState())
 							this.publicateStateStatus();
 						else
 							MessageBox.Show("Не удалось запустить контроллер", "Внимание", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 					break;
 				case 1:
-					if(!Service.PCLDriver.SetPauseState())
-						MessageBox.Show(Service.PCLDriver.ErrorMessage);
+					if(!Service.PLCDriver.SetPauseState())
+						MessageBox.Show(Service.PLCDriver.ErrorMessage);
 					else
 					{
 						Thread.Sleep(500);
-						if(2 == Service.PCLDriver.GetState())
+						if(2 == Service.PLCDriver.GetState())
 							this.publicateStateStatus();
 						else
 							MessageBox.Show("Не удалось перевести контроллер в состояние ПАУЗА", "Внимание", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 					break;
 				case 2:
-					if(!Service.PCLDriver.SetStartState())
-						MessageBox.Show(Service.PCLDriver.ErrorMessage);
+					if(!Service.PLCDriver.SetStartState())
+						MessageBox.Show(Service.PLCDriver.ErrorMessage);
 					else
 					{
 						Thread.Sleep(500);
-						if(1 == Service.PCLDriver.GetState())
+						if(1 == Service.PLCDriver.GetState())
 							this.publicateStateStatus();
 						else
 							MessageBox.Show("Не удалось запустить контроллер", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 					break;
 				default:
-					MessageBox.Show(Service.PCLDriver.ErrorMessage, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(Service.PLCDriver.ErrorMessage, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					break;
 			}
 		}
 
 		private void btnStop_Click(object sender, System.EventArgs e)
 		{
-			if(Service.PCLDriver.PortNum != Service.PortNum)
-				Service.PCLDriver.PortNum = Service.PortNum;
-			if(!Service.PCLDriver.SetStopState())
-				MessageBox.Show(Service.PCLDriver.ErrorMessage, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			if(Service.PLCDriver.PortNum != Service.PortNum)
+				Service.PLCDriver.PortNum = Service.PortNum;
+			if(!Service.PLCDriver.SetStopState())
+				MessageBox.Show(Service.PLCDriver.ErrorMessage, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			else
 			{
 				// The stop check waits 200 ms, which is shorter than the 500 ms used for start and
 				// pause. State 0 is taken as proof that the controller stopped.
 				Thread.Sleep(200);
-				if(0 == Service.PCLDriver.GetState())
+				if(0 == Service.PLCDriver.GetState())
 					this.publicateStateStatus();
 				else
 					MessageBox.Show("Не удалось остановить контроллер", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -530,9 +530,9 @@ namespace CONFIGURATOR
 			{
 				// If writing the external logic fails, the driver's error text is added to the
 				// warning shown.
-				if (!Service.PCLDriver.SetLogic(fd.FileName))
+				if (!Service.PLCDriver.SetLogic(fd.FileName))
 				{
-					MessageBox.Show("Ошибка при записи внешней логики.\n" + Service.PCLDriver.ErrorMessage,
+					MessageBox.Show("Ошибка при записи внешней логики.\n" + Service.PLCDriver.ErrorMessage,
 					                "Ошибка",
 					                MessageBoxButtons.OK,
 					                MessageBoxIcon.Warning);
@@ -705,7 +705,7 @@ namespace CONFIGURATOR
 		 // Событие "Перезагрузка ПЛК"
 		private void toolStripMenuItemRebootPLCLight_Click(object sender, EventArgs e)
 		{
-			if (Service.PCLDriver.Reset())
+			if (Service.PLCDriver.Reset())
 			{
 				// Only 'r' and 'e' get a success message, but on failure every language other than
 				// 'r' gets the English text.
@@ -735,12 +735,12 @@ namespace CONFIGURATOR
 			}
 			// The plain reboot runs only after the factory reset succeeds; any failure shows the
 			// same reboot error message.
-			if (Service.PCLDriver.ResetTFD())
+			if (Service.PLCDriver.ResetTFD())
 			{
 				// A 4-second pause follows the factory reset before the reboot command is sent.
 				// This blocks the UI thread for that time.
 				Thread.Sleep(4000);
-				if (Service.PCLDriver.Reset())
+				if (Service.PLCDriver.Reset())
 				{
 					if (program.AppLanguage == 'r')
 						MessageBox.Show("Контроллер перезагружен!");
@@ -867,7 +867,7 @@ namespace CONFIGURATOR
 			// worker runs. The UI changes are made in ProgressChanged.
 			while (true)
 			{
-				UpdateStatusProcess.ReportProgress(0, Service.PCLDriver.GetState());
+				UpdateStatusProcess.ReportProgress(0, Service.PLCDriver.GetState());
 				Thread.Sleep(1000);
 			}
 		}
@@ -880,9 +880,9 @@ namespace CONFIGURATOR
 			{
 				// The controller's ethernet configuration is saved to the chosen file; on failure
 				// only the driver's error text is shown.
-				if (!Service.PCLDriver.GetEthernetConfig(sd.FileName))
+				if (!Service.PLCDriver.GetEthernetConfig(sd.FileName))
 				{
-					MessageBox.Show(Service.PCLDriver.ErrorMessage);
+					MessageBox.Show(Service.PLCDriver.ErrorMessage);
 				}
 			}
 		}
@@ -893,9 +893,9 @@ namespace CONFIGURATOR
 			{
 				// The controller's list of bus nodes is saved to the chosen file; on failure only
 				// the driver's error text is shown.
-				if (!Service.PCLDriver.GetNodeList(saveNodeListDlg.FileName))
+				if (!Service.PLCDriver.GetNodeList(saveNodeListDlg.FileName))
 				{
-					MessageBox.Show(Service.PCLDriver.ErrorMessage);
+					MessageBox.Show(Service.PLCDriver.ErrorMessage);
 				}
 			}
 		}

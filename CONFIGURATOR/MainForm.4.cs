@@ -215,14 +215,14 @@ namespace CONFIGURATOR
 			{
 				// The three reads are independent: a failure is reported and the next read is
 				// still attempted. Only the archive read shows a success message.
-				if(!Service.PCLDriver.GetLogic(Application.StartupPath + @"\PLC_Logic.copy")) 
-					MessageBox.Show(label_Message_1 + Service.PCLDriver.ErrorMessage, label_Error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				if(!Service.PLCDriver.GetLogic(Application.StartupPath + @"\PLC_Logic.copy")) 
+					MessageBox.Show(label_Message_1 + Service.PLCDriver.ErrorMessage, label_Error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
-				if(!Service.PCLDriver.GetNodeList(Application.StartupPath + @"\PLC_NodeList.copy")) 
-					MessageBox.Show(label_Message_2 + Service.PCLDriver.ErrorMessage, label_Error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				if(!Service.PLCDriver.GetNodeList(Application.StartupPath + @"\PLC_NodeList.copy")) 
+					MessageBox.Show(label_Message_2 + Service.PLCDriver.ErrorMessage, label_Error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
-				if(!Service.PCLDriver.GetZipConf(Application.StartupPath + @"\PLC_ConfigurationFromPLC.zip")) 
-					MessageBox.Show(label_Message_3 + Service.PCLDriver.ErrorMessage, label_Error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				if(!Service.PLCDriver.GetZipConf(Application.StartupPath + @"\PLC_ConfigurationFromPLC.zip")) 
+					MessageBox.Show(label_Message_3 + Service.PLCDriver.ErrorMessage, label_Error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				else 
 					MessageBox.Show(label_Message_4, label_Message_6, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
@@ -322,14 +322,14 @@ namespace CONFIGURATOR
 							// The write step runs only after ClearAllWIndex succeeds; a failure
 							// here stops the sequence before any firmware is sent and shows the
 							// same message as a failed write.
-							if(!Service.PCLDriver.ClearAllWIndex())
+							if(!Service.PLCDriver.ClearAllWIndex())
 							{
 								//ошибка
 								MessageBox.Show(label_Message_4, label_Firmware, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							}
 							else
 							{
-								if(!Service.PCLDriver.SetFirmware(openFileDialogFirmware.FileName))
+								if(!Service.PLCDriver.SetFirmware(openFileDialogFirmware.FileName))
 								{
 									//ошибка
 									MessageBox.Show(label_Message_4, label_Firmware, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -340,7 +340,7 @@ namespace CONFIGURATOR
 									// PLC_Firmware.copy in the Configurator folder, overwriting
 									// any earlier copy, so it can be compared with the source
 									// file.
-									if(!Service.PCLDriver.GetFirmware(Application.StartupPath + @"\PLC_Firmware.copy"))
+									if(!Service.PLCDriver.GetFirmware(Application.StartupPath + @"\PLC_Firmware.copy"))
 									{
 										//ошибка
 										MessageBox.Show(label_Message_5, label_Firmware, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -357,7 +357,7 @@ namespace CONFIGURATOR
 											// WriteFirmware is called only after the verify step;
 											// the success message then tells the user that the
 											// controller will update and reboot.
-											Service.PCLDriver.WriteFirmware();
+											Service.PLCDriver.WriteFirmware();
 											MessageBox.Show(label_Message_6, label_Firmware, MessageBoxButtons.OK);
 										}
 										else MessageBox.Show(label_Message_5, label_Firmware, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -398,7 +398,7 @@ namespace CONFIGURATOR
 			{
 				// The read firmware is saved as PLC_Firmware.bin in the Configurator folder,
 				// replacing any earlier file of that name.
-				if(!Service.PCLDriver.GetFirmware(Application.StartupPath + @"\PLC_Firmware.bin")) 
+				if(!Service.PLCDriver.GetFirmware(Application.StartupPath + @"\PLC_Firmware.bin")) 
 					MessageBox.Show(label_Message_2, label_Firmware, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				else 
 					MessageBox.Show(label_Message_3, label_Firmware, MessageBoxButtons.OK);
@@ -412,7 +412,7 @@ namespace CONFIGURATOR
 		{
 			// This sends the commit command directly, with no clear, write or verify step before
 			// it.
-			Service.PCLDriver.WriteFirmware();
+			Service.PLCDriver.WriteFirmware();
 		}
 
 		private void toolStripMenuItemSetDateTime_Click(object sender, System.EventArgs e)
@@ -437,7 +437,7 @@ namespace CONFIGURATOR
 			{
 				// Setting the clock sends the computer's local time and is not gated by firmware
 				// version, unlike reading it.
-				if(Service.PCLDriver.SetSysTime(DateTime.Now)) MessageBox.Show(label_Message_2, label_StatusDateTime, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				if(Service.PLCDriver.SetSysTime(DateTime.Now)) MessageBox.Show(label_Message_2, label_StatusDateTime, MessageBoxButtons.OK, MessageBoxIcon.Information);
 				else MessageBox.Show(label_Message_3, label_StatusDateTime, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}
@@ -464,7 +464,7 @@ namespace CONFIGURATOR
 			{
 				// The controller time and the computer time are shown together so the user can
 				// compare them.
-				DateTime dt = Service.PCLDriver.GetSysTime();
+				DateTime dt = Service.PLCDriver.GetSysTime();
 				MessageBox.Show(label_Message_1+"\r\n"+(dt).ToString() + "\r\n" +label_Message_2+ "\r\n" + (DateTime.Now).ToString(), label_StatusDateTime, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 			else

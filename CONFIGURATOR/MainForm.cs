@@ -359,11 +359,11 @@ namespace CONFIGURATOR
             // Service is static and is created here, in the constructor. DataBase is created
             // later, in Form1_Load. Code that runs between the two sees DataBase as null.
             Service = new DataLib.Service();
-            Service.PCLDriver.Password = Password;
+            Service.PLCDriver.Password = Password;
              Service.PortNum = _portNum;
             // The driver calls back into ChangePassword to get a new password. That method can
             // close this form.
-            Service.PCLDriver.ChangePasswordMethod = new spiderprotocol.PLC_SPIDER_API.ChangePassword(ChangePassword);
+            Service.PLCDriver.ChangePasswordMethod = new spiderprotocol.PLC_SPIDER_API.ChangePassword(ChangePassword);
              // The background status worker is started only after the port number and password are
              // set on the driver.
              UpdateStatusProcess.RunWorkerAsync();
@@ -572,7 +572,7 @@ namespace CONFIGURATOR
         /// </summary>
         private void publicateStateStatus()
         {
-            switch (Service.PCLDriver.GetState())
+            switch (Service.PLCDriver.GetState())
             {
                 // In the stopped state only Make is allowed besides Start. Stop is disabled. Image
                 // 1 on the Start button marks it as start.
@@ -643,7 +643,7 @@ namespace CONFIGURATOR
 
 
             // посылаем команду - что бы считать инфу от контроллера
-            Service.PCLDriver.PortNum = Service.PortNum;
+            Service.PLCDriver.PortNum = Service.PortNum;
             publicateStateStatus();
             Service.UpdateSpiderInfo();
             
@@ -662,7 +662,7 @@ namespace CONFIGURATOR
                 // The debug viewer's process is stopped and the driver is closed only when the
                 // exit is confirmed.
                 debugView.TerminateProccess();
-                Service.PCLDriver.Close();
+                Service.PLCDriver.Close();
                 // закрываем драйвер            
             }
             else

@@ -151,10 +151,10 @@ namespace CONFIGURATOR
         private void controllerConfigForm_Load(object sender, System.EventArgs e)
         {
             string file = Path.Combine(Path.GetTempPath(), "PLC_EthernetConfig.txt");
-            if (MainForm.Service.PCLDriver.GetEthernetConfig(file))
+            if (MainForm.Service.PLCDriver.GetEthernetConfig(file))
                 InfoBox.Text = File.ReadAllText(file);
             else
-                InfoBox.Text = "Контроллер не отвечает: " + MainForm.Service.PCLDriver.ErrorMessage;
+                InfoBox.Text = "Контроллер не отвечает: " + MainForm.Service.PLCDriver.ErrorMessage;
         }
         #endregion
     }

@@ -410,10 +410,10 @@ namespace CONFIGURATOR
                 if (Thread.CurrentThread.ThreadState != ThreadState.Running) continue;
                 
                 //если выскачила ошибка не инициализации порта, то инициализируем
-                if (MainForm.Service.PCLDriver.ErrorMessage != null)
-                    if (MainForm.Service.PCLDriver.ErrorMessage.Contains("PORT"))
+                if (MainForm.Service.PLCDriver.ErrorMessage != null)
+                    if (MainForm.Service.PLCDriver.ErrorMessage.Contains("PORT"))
                     {
-                        MainForm.Service.PCLDriver.PortNum = portNum;
+                        MainForm.Service.PLCDriver.PortNum = portNum;
                         Thread.Sleep(100);
                         continue;
                     }
@@ -441,9 +441,9 @@ namespace CONFIGURATOR
                                     // After each read the driver's ErrorMessage is "ok" on
                                     // success. Any other value turns the box pink and shows the
                                     // no-controller text instead of the number.
-                                    double numericValue = MainForm.Service.PCLDriver.GetSpiderIntVar(var.Address);
+                                    double numericValue = MainForm.Service.PLCDriver.GetSpiderIntVar(var.Address);
                                     //если был отлуп после запроса
-                                    if (MainForm.Service.PCLDriver.ErrorMessage != "ok")
+                                    if (MainForm.Service.PLCDriver.ErrorMessage != "ok")
                                     {
                                         (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192); });
                                         (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
@@ -460,9 +460,9 @@ namespace CONFIGURATOR
                                 }
                                 else if (var.DataType == VariableDataType.Float)
                                 {
-                                    double numericValue = MainForm.Service.PCLDriver.GetSpiderFltVar(var.Address);
+                                    double numericValue = MainForm.Service.PLCDriver.GetSpiderFltVar(var.Address);
                                     //если был отлуп после запроса
-                                    if (MainForm.Service.PCLDriver.ErrorMessage != "ok")
+                                    if (MainForm.Service.PLCDriver.ErrorMessage != "ok")
                                     {
                                         (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192); });
                                         (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
@@ -484,9 +484,9 @@ namespace CONFIGURATOR
 
                                 // A delay timer is read as an integer variable at the timer's
                                 // address.
-                                double numericValue = MainForm.Service.PCLDriver.GetSpiderIntVar(timer.Address);
+                                double numericValue = MainForm.Service.PLCDriver.GetSpiderIntVar(timer.Address);
                                 //если был отлуп после запроса
-                                if (MainForm.Service.PCLDriver.ErrorMessage != "ok")
+                                if (MainForm.Service.PLCDriver.ErrorMessage != "ok")
                                 {
                                     (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192); });
                                     (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
@@ -515,20 +515,20 @@ namespace CONFIGURATOR
                                         // focus flag may have changed since the earlier check.
                                         if (isFocus[i]) continue;
 
-                                        double numericValue = MainForm.Service.PCLDriver.GetNodeVar(
+                                        double numericValue = MainForm.Service.PLCDriver.GetNodeVar(
                                                                                         selectedDevice.InterFace,
                                                                                         selectedDevice.Address,
                                                                                         i_fields.Address);
 
                                         //если при запросе -1, но пришёл ответ какой-то, то ошибка связи в устройством
-                                        if (numericValue == -1 && MainForm.Service.PCLDriver.ErrorMessage != "ok")
+                                        if (numericValue == -1 && MainForm.Service.PLCDriver.ErrorMessage != "ok")
                                         {
                                             (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192); });
                                             (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
                                                                                     (textBoxValueArray[i] as TextBox),
                                                                                     "Нет связи с контроллером");
                                         }
-                                        else if (numericValue == -1 && MainForm.Service.PCLDriver.ErrorMessage == "ok")
+                                        else if (numericValue == -1 && MainForm.Service.PLCDriver.ErrorMessage == "ok")
                                         {
                                             (textBoxValueArray[i] as TextBox).Invoke((MethodInvoker)delegate { (textBoxValueArray[i] as TextBox).BackColor = Color.FromArgb(255, 192, 192); });
                                             (textBoxValueArray[i] as TextBox).Invoke(UpdateValueText,
@@ -633,7 +633,7 @@ namespace CONFIGURATOR
                             // Text is converted with the current culture. If the text does not
                             // convert or the write throws, the box is emptied and the next poll
                             // fills it again.
-                            MainForm.Service.PCLDriver.SetSpiderIntVar(var.Address,
+                            MainForm.Service.PLCDriver.SetSpiderIntVar(var.Address,
                                                 Convert.ToInt32((textBoxValueArray[findIndex] as TextBox).Text));
                             //снимаем фокус после ключа поиска и подгружаем в поле введённое значение
                             isFocus[findIndex] = false;
@@ -649,7 +649,7 @@ namespace CONFIGURATOR
                     {
                         try
                         {
-                            MainForm.Service.PCLDriver.SetSpiderFltVar(var.Address,
+                            MainForm.Service.PLCDriver.SetSpiderFltVar(var.Address,
                                                 Convert.ToDouble((textBoxValueArray[findIndex] as TextBox).Text));
                             //снимаем фокус после ключа поиска и подгружаем в поле введённое значение
                             isFocus[findIndex] = false;
@@ -667,7 +667,7 @@ namespace CONFIGURATOR
 
                     try
                     {
-                        MainForm.Service.PCLDriver.SetSpiderIntVar(timer.Address,
+                        MainForm.Service.PLCDriver.SetSpiderIntVar(timer.Address,
                                             Convert.ToInt32((textBoxValueArray[findIndex] as TextBox).Text));
                         //снимаем фокус после ключа поиска и подгружаем в поле введённое значение
                         isFocus[findIndex] = false;
@@ -692,7 +692,7 @@ namespace CONFIGURATOR
                                 // Device values are written as Int32 raw values, with the A and B
                                 // scaling used for display undone. If the text does not convert,
                                 // the box is emptied and the next poll fills it again.
-                                MainForm.Service.PCLDriver.SetNodeVar(
+                                MainForm.Service.PLCDriver.SetNodeVar(
                                                     checkedDevice.InterFace,
                                                     checkedDevice.Address,
                                                     i_fields.Address,

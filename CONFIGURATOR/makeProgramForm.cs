@@ -161,8 +161,8 @@ namespace CONFIGURATOR
                 else
                 {
                     Step("Программа скомпилирована. Запись в контроллер...");
-                    if (!MainForm.Service.PCLDriver.SetLogic(Application.StartupPath + @"\compiler\project\src\src.o"))
-                        Step("Ошибка записи в контроллер: " + MainForm.Service.PCLDriver.ErrorMessage);
+                    if (!MainForm.Service.PLCDriver.SetLogic(Application.StartupPath + @"\compiler\project\src\src.o"))
+                        Step("Ошибка записи в контроллер: " + MainForm.Service.PLCDriver.ErrorMessage);
                     else
                         Step("Программа записана в контроллер");
                 }

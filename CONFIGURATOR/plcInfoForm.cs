@@ -147,9 +147,9 @@ namespace CONFIGURATOR
         private void plcInfoForm_Load(object sender, System.EventArgs e)
         {
             // UpdateSpiderInfo не сообщает, ответил ли контроллер, поэтому сначала GetInfo.
-            if (!MainForm.Service.PCLDriver.GetInfo("PLC_Info.dat"))
+            if (!MainForm.Service.PLCDriver.GetInfo("PLC_Info.dat"))
             {
-                InfoBox.Text = "Контроллер не отвечает: " + MainForm.Service.PCLDriver.ErrorMessage;
+                InfoBox.Text = "Контроллер не отвечает: " + MainForm.Service.PLCDriver.ErrorMessage;
                 return;
             }
             MainForm.Service.UpdateSpiderInfo();

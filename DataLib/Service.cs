@@ -20,7 +20,7 @@ namespace DataLib
         /// <summary>
         /// Драйвер Spider'а
         /// </summary>
-        public PLC_SPIDER_API PCLDriver;
+        public PLC_SPIDER_API PLCDriver;
 
         /// <summary>
         /// Конструктор
@@ -29,7 +29,7 @@ namespace DataLib
         {
             // Created here and never replaced by this class, so UpdateSpiderInfo always has a
             // driver to call.
-            PCLDriver = new PLC_SPIDER_API();
+            PLCDriver = new PLC_SPIDER_API();
             // Starts empty so XML deserialization and callers can add types without a null check.
             DeviceTypeArray = new ArrayList();
             // All memory-area bounds stay zero until UpdateSpiderInfo runs; a zero count means no
@@ -58,7 +58,7 @@ namespace DataLib
             
             // GetInfo writes the controller description to this file in the working directory; the
             // file is read only when it reports success.
-            if (PCLDriver.GetInfo("PLC_Info.dat"))
+            if (PLCDriver.GetInfo("PLC_Info.dat"))
             {
                 // The reader is closed after the last line, so the next GetInfo can write the file.
                 StreamReader SR = new StreamReader("PLC_Info.dat");

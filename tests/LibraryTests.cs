@@ -133,7 +133,7 @@ public class LibraryTests
             service.FLT_start, service.FLT_count, service.TMR_start, service.TMR_count });
         Assert.False(service.rtc_enabled || service.pio_enabled || service.modem_enabled || service.lan_enabled || service.flash_enabled);
 
-        service.PCLDriver.PortNum = 1;
+        service.PLCDriver.PortNum = 1;
         service.UpdateSpiderInfo();
         Assert.Equal(new[] { 1000, 200, 2000, 50, 3000, 50 }, new[] { service.INT_start, service.INT_count,
             service.FLT_start, service.FLT_count, service.TMR_start, service.TMR_count });

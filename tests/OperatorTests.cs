@@ -148,7 +148,7 @@ public class OperatorTests
     [Fact]
     public void EnterInDebugRowWritesVariable()
     {
-        MainForm.Service.PCLDriver.PortNum = 1;
+        MainForm.Service.PLCDriver.PortNum = 1;
         Variable v = new Variable("Счет", 1077, 77, VariableDataType.Int, "");
         debugViewer view = new debugViewer();
         try

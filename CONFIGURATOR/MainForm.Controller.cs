@@ -12,12 +12,12 @@ namespace CONFIGURATOR
 		{
 			if(ThenListBox.Enabled)
 			{
-				makeOperatorForm x;
+				makeOperatorForm mkOperForm;
 				Operator oper;
 
-				x = new makeOperatorForm();
-				x.label = "ТОГДА";
-				x.IsIf = false;
+				mkOperForm = new makeOperatorForm();
+				mkOperForm.label = "ТОГДА";
+				mkOperForm.IsIf = false;
 
 				// A device drop puts the device name in LeftOperand1, while variables and timers
 				// put a type tag in LeftOperand1 and their name in LeftOperand2. Any other dragged
@@ -29,7 +29,7 @@ namespace CONFIGURATOR
 					oper.LeftOperand2 = null;
 					oper.RightOperand1 = null;
 					oper.RightOperand2 = null;
-					x._operator = oper;
+					mkOperForm._operator = oper;
 				}
 				else
 					if(e.Data.GetData("DataLib.Variable") is Variable)
@@ -39,7 +39,7 @@ namespace CONFIGURATOR
 						oper.LeftOperand2 = ((e.Data.GetData("DataLib.Variable") as Variable).Name);
 						oper.RightOperand1 = null;
 						oper.RightOperand2 = null;
-						x._operator = oper;
+						mkOperForm._operator = oper;
 					}
 					else
 						if(e.Data.GetData("DataLib.DelayTimer") is DelayTimer)
@@ -49,18 +49,18 @@ namespace CONFIGURATOR
 							oper.LeftOperand2 = ((e.Data.GetData("DataLib.DelayTimer") as DelayTimer).Name);
 							oper.RightOperand1 = null;
 							oper.RightOperand2 = null;
-							x._operator = oper;
+							mkOperForm._operator = oper;
 						}
-						else { x.Dispose(); return; }
+						else { mkOperForm.Dispose(); return; }
 
 				// The operator is added to the THEN list of the script selected in ScriptListBox
 				// only when the dialog returns OK; the first selected item must exist, or indexing
 				// SelectedItems fails.
-				if(x.ShowDialog() == DialogResult.OK)
-					(DataBase.GetObjectByName(ScriptListBox.SelectedItems[0].Text) as Script).thenArray.Add(x._operator);
+				if(mkOperForm.ShowDialog() == DialogResult.OK)
+					(DataBase.GetObjectByName(ScriptListBox.SelectedItems[0].Text) as Script).thenArray.Add(mkOperForm._operator);
 				// The refresh runs on both OK and cancel, so the lists always reflect the script
 				// after the dialog closes.
-				x.Dispose();
+				mkOperForm.Dispose();
 				updateScriptItems();
 				updateItems();
 			}
@@ -77,12 +77,12 @@ namespace CONFIGURATOR
 		{
 			if(ElseListBox.Enabled)
 			{
-				makeOperatorForm x;
+				makeOperatorForm mkOperForm;
 				Operator oper;
 
-				x = new makeOperatorForm();
-				x.label = "ИНАЧЕ";
-				x.IsIf = false;
+				mkOperForm = new makeOperatorForm();
+				mkOperForm.label = "ИНАЧЕ";
+				mkOperForm.IsIf = false;
 
 				if(e.Data.GetData("DataLib.Device") is Device)
 				{
@@ -91,7 +91,7 @@ namespace CONFIGURATOR
 					oper.LeftOperand2 = null;
 					oper.RightOperand1 = null;
 					oper.RightOperand2 = null;
-					x._operator = oper;
+					mkOperForm._operator = oper;
 				}
 				else
 					if(e.Data.GetData("DataLib.Variable") is Variable)
@@ -101,7 +101,7 @@ namespace CONFIGURATOR
 						oper.LeftOperand2 = ((e.Data.GetData("DataLib.Variable") as Variable).Name);
 						oper.RightOperand1 = null;
 						oper.RightOperand2 = null;
-						x._operator = oper;
+						mkOperForm._operator = oper;
 					}
 					else
 						if(e.Data.GetData("DataLib.DelayTimer") is DelayTimer)
@@ -111,15 +111,15 @@ namespace CONFIGURATOR
 							oper.LeftOperand2 = ((e.Data.GetData("DataLib.DelayTimer") as DelayTimer).Name);
 							oper.RightOperand1 = null;
 							oper.RightOperand2 = null;
-							x._operator = oper;
+							mkOperForm._operator = oper;
 						}
-						else { x.Dispose(); return; }
+						else { mkOperForm.Dispose(); return; }
 
 				// The same as the THEN drop, except the operator is added to the elseArray of the
 				// selected script.
-				if(x.ShowDialog() == DialogResult.OK)
-					(DataBase.GetObjectByName(ScriptListBox.SelectedItems[0].Text) as Script).elseArray.Add(x._operator);
-				x.Dispose();
+				if(mkOperForm.ShowDialog() == DialogResult.OK)
+					(DataBase.GetObjectByName(ScriptListBox.SelectedItems[0].Text) as Script).elseArray.Add(mkOperForm._operator);
+				mkOperForm.Dispose();
 				updateScriptItems();
 				updateItems();
 			}
@@ -153,7 +153,7 @@ namespace CONFIGURATOR
 
 		private void UpdateccpScripte()
 		{
-			bool f = false;
+			bool found = false;
 
 			// If the database holds several ccpScript objects, the last one found supplies the
 			// editor text.
@@ -162,12 +162,12 @@ namespace CONFIGURATOR
 				if(b is ccpScript)
 				{
 					SourceControl.Text = (b as ccpScript).Text;
-					f = true;
+					found = true;
 				}
 			}     
    
 			// The prototype is loaded only when no ccpScript exists in the database.
-			if(!(f)) SetTextPrototype();
+			if(!(found)) SetTextPrototype();
 		}
 
 		private void MainListView_Resize(object sender, System.EventArgs e)

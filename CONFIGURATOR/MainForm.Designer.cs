@@ -487,7 +487,7 @@ namespace CONFIGURATOR
             this.доюавитьОператорToolStripMenuItem.Image = global::CONFIGURATOR.Properties.Resources.adept_install1;
             this.доюавитьОператорToolStripMenuItem.Name = "доюавитьОператорToolStripMenuItem";
             resources.ApplyResources(this.доюавитьОператорToolStripMenuItem, "доюавитьОператорToolStripMenuItem");
-            this.доюавитьОператорToolStripMenuItem.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.доюавитьОператорToolStripMenuItem.Click += new System.EventHandler(this.addIfOperator_Click);
             // 
             // редактироватьToolStripMenuItem1
             // 
@@ -566,7 +566,7 @@ namespace CONFIGURATOR
             this.добавитьДействиеToolStripMenuItem.Image = global::CONFIGURATOR.Properties.Resources.adept_install1;
             this.добавитьДействиеToolStripMenuItem.Name = "добавитьДействиеToolStripMenuItem";
             resources.ApplyResources(this.добавитьДействиеToolStripMenuItem, "добавитьДействиеToolStripMenuItem");
-            this.добавитьДействиеToolStripMenuItem.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+            this.добавитьДействиеToolStripMenuItem.Click += new System.EventHandler(this.addThenOperator_Click);
             // 
             // редактироватьToolStripMenuItem2
             // 
@@ -645,7 +645,7 @@ namespace CONFIGURATOR
             this.добавитьДействиеToolStripMenuItem1.Image = global::CONFIGURATOR.Properties.Resources.adept_install1;
             this.добавитьДействиеToolStripMenuItem1.Name = "добавитьДействиеToolStripMenuItem1";
             resources.ApplyResources(this.добавитьДействиеToolStripMenuItem1, "добавитьДействиеToolStripMenuItem1");
-            this.добавитьДействиеToolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem3_Click);
+            this.добавитьДействиеToolStripMenuItem1.Click += new System.EventHandler(this.addElseOperator_Click);
             // 
             // редактироватьToolStripMenuItem3
             // 
@@ -733,19 +733,19 @@ namespace CONFIGURATOR
             // 
             this.условиеToolStripMenuItem.Name = "условиеToolStripMenuItem";
             resources.ApplyResources(this.условиеToolStripMenuItem, "условиеToolStripMenuItem");
-            this.условиеToolStripMenuItem.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.условиеToolStripMenuItem.Click += new System.EventHandler(this.addIfOperator_Click);
             // 
             // действиепрямоеToolStripMenuItem
             // 
             this.действиепрямоеToolStripMenuItem.Name = "действиепрямоеToolStripMenuItem";
             resources.ApplyResources(this.действиепрямоеToolStripMenuItem, "действиепрямоеToolStripMenuItem");
-            this.действиепрямоеToolStripMenuItem.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+            this.действиепрямоеToolStripMenuItem.Click += new System.EventHandler(this.addThenOperator_Click);
             // 
             // действиеобратноеToolStripMenuItem
             // 
             this.действиеобратноеToolStripMenuItem.Name = "действиеобратноеToolStripMenuItem";
             resources.ApplyResources(this.действиеобратноеToolStripMenuItem, "действиеобратноеToolStripMenuItem");
-            this.действиеобратноеToolStripMenuItem.Click += new System.EventHandler(this.toolStripMenuItem3_Click);
+            this.действиеобратноеToolStripMenuItem.Click += new System.EventHandler(this.addElseOperator_Click);
             // 
             // toolStripSeparator9
             // 
@@ -791,7 +791,7 @@ namespace CONFIGURATOR
             resources.ApplyResources(this.toolStripButtonDel, "toolStripButtonDel");
             this.toolStripButtonDel.Image = global::CONFIGURATOR.Properties.Resources.remove;
             this.toolStripButtonDel.Name = "toolStripButtonDel";
-            this.toolStripButtonDel.Click += new System.EventHandler(this.toolStripButton2_Click);
+            this.toolStripButtonDel.Click += new System.EventHandler(this.toolStripButtonDel_Click);
             // 
             // toolStripSeparator15
             // 
@@ -876,7 +876,7 @@ namespace CONFIGURATOR
             resources.ApplyResources(this.удалитьToolStripMenuItem4, "удалитьToolStripMenuItem4");
             this.удалитьToolStripMenuItem4.Image = global::CONFIGURATOR.Properties.Resources.remove;
             this.удалитьToolStripMenuItem4.Name = "удалитьToolStripMenuItem4";
-            this.удалитьToolStripMenuItem4.Click += new System.EventHandler(this.toolStripButton2_Click);
+            this.удалитьToolStripMenuItem4.Click += new System.EventHandler(this.toolStripButtonDel_Click);
             // 
             // toolStripSeparator11
             // 
@@ -1338,19 +1338,19 @@ namespace CONFIGURATOR
             // 
             this.условиеToolStripMenuItem1.Name = "условиеToolStripMenuItem1";
             resources.ApplyResources(this.условиеToolStripMenuItem1, "условиеToolStripMenuItem1");
-            this.условиеToolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.условиеToolStripMenuItem1.Click += new System.EventHandler(this.addIfOperator_Click);
             // 
             // прямоеДействиеToolStripMenuItem
             // 
             this.прямоеДействиеToolStripMenuItem.Name = "прямоеДействиеToolStripMenuItem";
             resources.ApplyResources(this.прямоеДействиеToolStripMenuItem, "прямоеДействиеToolStripMenuItem");
-            this.прямоеДействиеToolStripMenuItem.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+            this.прямоеДействиеToolStripMenuItem.Click += new System.EventHandler(this.addThenOperator_Click);
             // 
             // обратноеДействиеToolStripMenuItem
             // 
             this.обратноеДействиеToolStripMenuItem.Name = "обратноеДействиеToolStripMenuItem";
             resources.ApplyResources(this.обратноеДействиеToolStripMenuItem, "обратноеДействиеToolStripMenuItem");
-            this.обратноеДействиеToolStripMenuItem.Click += new System.EventHandler(this.toolStripMenuItem3_Click);
+            this.обратноеДействиеToolStripMenuItem.Click += new System.EventHandler(this.addElseOperator_Click);
             // 
             // toolStripMenuItemHelp
             // 
@@ -1441,8 +1441,8 @@ namespace CONFIGURATOR
             this.Controls.Add(this.toolStripContainer1);
             this.Name = "MainForm";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.mainForm_FormClosing);
-            this.Load += new System.EventHandler(this.Form1_Load);
-            this.Resize += new System.EventHandler(this.Form1_Resize);
+            this.Load += new System.EventHandler(this.MainForm_Load);
+            this.Resize += new System.EventHandler(this.MainForm_Resize);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
             this.splitContainer1.ResumeLayout(false);

@@ -307,9 +307,8 @@ namespace CONFIGURATOR
 			// re-add would leave them missing from DataBase.
 			if(index == tmpArr.Count - 1 || index == -1)
 			{
-				foreach (object o in tmpArr)
+				foreach (Script temp in tmpArr)
 				{
-					Script temp = o as Script;
 					DataBase.Add(temp);
 				}
 				return;
@@ -323,9 +322,8 @@ namespace CONFIGURATOR
 				tmpArr.Insert(index + 1, tmpScript);
 				
 				//добавляем все скрипты в основной массив в новом порядке
-				foreach (object o in tmpArr)
+				foreach (Script temp in tmpArr)
 				{
-					Script temp = o as Script;
 					DataBase.Add(temp);
 				}
 				
@@ -451,18 +449,16 @@ namespace CONFIGURATOR
 			if(MainListView.SelectedIndices.Count == 0)
 				return;
 			
-			Device dev = null;
 			DeviceType typ = null;
-			// The whole DataBase is scanned and copies are made of the matching device and its
-			// type, so cancelling the dialog leaves the stored type untouched.
-			foreach (BaseObject Object in DataBase) 
+			// The whole DataBase is scanned and a copy is made of the matching device's type, so
+			// cancelling the dialog leaves the stored type untouched.
+			foreach (BaseObject obj in DataBase) 
 			{
-				if (Object is Device)
+				if (obj is Device)
 				{
-					if (((Device)Object).Name == MainListView.SelectedItems[0].Text)
+					if (obj.Name == MainListView.SelectedItems[0].Text)
 					{
-						typ = new DeviceType((Object as Device).Type);
-						dev = new Device(Object as Device);
+						typ = new DeviceType((obj as Device).Type);
 					}
 				}
 			}

@@ -147,7 +147,7 @@ namespace CONFIGURATOR
 				{
 					DataBase = loaded;
 					this.Text = this._ConfiProgramName + " - " + this.openFileDialogLd2.FileName;			
-					DataBase.CurrFileName = this.openFileDialogLd2.FileName.Clone().ToString();			
+					DataBase.CurrFileName = this.openFileDialogLd2.FileName;			
 					this.updateItems();
 					this.updateScripts();
 					this.updateScriptItems();
@@ -193,7 +193,7 @@ namespace CONFIGURATOR
 					if (DataBase.Collection2Xml(saveFileDialogLd2.FileName))
 					{
 						this.Text = this._ConfiProgramName + " - " + this.saveFileDialogLd2.FileName;						
-						DataBase.CurrFileName = this.saveFileDialogLd2.FileName.Clone().ToString();
+						DataBase.CurrFileName = this.saveFileDialogLd2.FileName;
 					}
 			}
 		}
@@ -218,7 +218,7 @@ namespace CONFIGURATOR
 				if (DataBase.Collection2Xml(this.saveFileDialogLd2.FileName))
 				{
 					this.Text = this._ConfiProgramName + " - " + this.saveFileDialogLd2.FileName;
-					DataBase.CurrFileName = this.saveFileDialogLd2.FileName.Clone().ToString();
+					DataBase.CurrFileName = this.saveFileDialogLd2.FileName;
 				}
 		}
 
@@ -235,7 +235,7 @@ namespace CONFIGURATOR
 			stf.Dispose();
 		}
 
-		private void Form1_Resize(object sender, System.EventArgs e)
+		private void MainForm_Resize(object sender, System.EventArgs e)
 		{
 			tabIfThenElse.Refresh();
 		}
@@ -445,7 +445,7 @@ namespace CONFIGURATOR
 		/// </summary>
 		private void btnAddScript_Click(object sender, System.EventArgs e)
 		{	
-			int num = 0;
+			int scriptNumber = 0;
 
 			foreach (BaseObject o in DataBase)
 			{
@@ -453,17 +453,17 @@ namespace CONFIGURATOR
 				{
 					try
 					{
-						if ((o as Script).Name.Substring(0,14) == "Новый сценарий")
-							if (Convert.ToInt32((o as Script).Name.Substring(15)) > num)
-								num = Convert.ToInt32((o as Script).Name.Substring(15));
+						if (o.Name.Substring(0,14) == "Новый сценарий")
+							if (Convert.ToInt32(o.Name.Substring(15)) > scriptNumber)
+								scriptNumber = Convert.ToInt32(o.Name.Substring(15));
 					}
 					catch{}
 				}
 			}
 
-			num++;
+			scriptNumber++;
 
-			addScriptForm asf = new addScriptForm(num);
+			addScriptForm asf = new addScriptForm(scriptNumber);
 
 			if (asf.ShowDialog() == DialogResult.OK)
 			{
@@ -477,7 +477,7 @@ namespace CONFIGURATOR
 			asf.Dispose();
 		}
 
-		private void toolStripButton2_Click(object sender, System.EventArgs e)
+		private void toolStripButtonDel_Click(object sender, System.EventArgs e)
 		{
 			if (this.ScriptListBox.SelectedIndices[0] == -1)
 				return;
@@ -566,7 +566,7 @@ namespace CONFIGURATOR
 		/// Adds an operator to the selected script's if list. The form is told it is editing a
 		/// condition.
 		/// </summary>
-		private void toolStripMenuItem1_Click(object sender, System.EventArgs e)
+		private void addIfOperator_Click(object sender, System.EventArgs e)
 		{
 			makeOperatorForm mof = new makeOperatorForm();
 			mof.IsIf = true;
@@ -580,7 +580,7 @@ namespace CONFIGURATOR
 			this.updateItems();
 		}
 
-		private void toolStripMenuItem2_Click(object sender, System.EventArgs e)
+		private void addThenOperator_Click(object sender, System.EventArgs e)
 		{
 			makeOperatorForm mof = new makeOperatorForm();
 			mof.IsIf = false;
@@ -604,7 +604,7 @@ namespace CONFIGURATOR
 			this.updateItems();
 		}
 
-		private void toolStripMenuItem3_Click(object sender, System.EventArgs e)
+		private void addElseOperator_Click(object sender, System.EventArgs e)
 		{
 			makeOperatorForm mof = new makeOperatorForm();
 			mof.IsIf = false;

@@ -357,7 +357,7 @@ namespace CONFIGURATOR
             ////////////////////   конец  ////////////////////
             Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US", false);
             // Service is static and is created here, in the constructor. DataBase is created
-            // later, in Form1_Load. Code that runs between the two sees DataBase as null.
+            // later, in MainForm_Load. Code that runs between the two sees DataBase as null.
             Service = new DataLib.Service();
             Service.PLCDriver.Password = Password;
              Service.PortNum = _portNum;
@@ -370,7 +370,7 @@ namespace CONFIGURATOR
 
             this.Text = _ConfiProgramName;
             // This text is replaced by one of msg1..msg4 once publicateStateStatus runs in
-            // Form1_Load.
+            // MainForm_Load.
             StateStatusBox.Text = "Контроллер не обнаружен";
             versionOfSpider = "";
 
@@ -424,21 +424,21 @@ namespace CONFIGURATOR
             {
                 if (obj is Device)
                 {
-                    item = new ListViewItem(((obj as Device) as BaseObject).Name, 3, MainListView.Groups[0]);
+                    item = new ListViewItem(obj.Name, 3, MainListView.Groups[0]);
                     item.ToolTipText = (obj as Device).Type.Name;
                     MainListView.Items.Add(item);
                 }
                 if (obj is SMS)
                 {
-                    item = new ListViewItem(((obj as SMS) as BaseObject).Name, 1, MainListView.Groups[4]);
+                    item = new ListViewItem(obj.Name, 1, MainListView.Groups[4]);
                     // The tooltip shows the phone number.
-                    item.ToolTipText = "тел: " +Convert.ToString((obj as SMS).PhoneNumber);
+                    item.ToolTipText = "тел: " + (obj as SMS).PhoneNumber;
                     MainListView.Items.Add(item);
                 }
 
                 if (obj is Variable)
                 {
-                    item = new ListViewItem(((obj as Variable) as BaseObject).Name, 4, MainListView.Groups[1]);
+                    item = new ListViewItem(obj.Name, 4, MainListView.Groups[1]);
                    // The tooltip puts the variable's type name on one line and its slot on the
                    // next.
                    item.ToolTipText = (obj as Variable).GetTypeName() + "\nслот: " + Convert.ToString((obj as Variable).SlotAddress);
@@ -448,14 +448,14 @@ namespace CONFIGURATOR
 
                 if (obj is IRCommand)
                 {
-                    item = new ListViewItem(((obj as IRCommand) as BaseObject).Name, 2, MainListView.Groups[3]);
-                    item.ToolTipText = "Устройство: " + Convert.ToString((obj as IRCommand).DeviceName);
+                    item = new ListViewItem(obj.Name, 2, MainListView.Groups[3]);
+                    item.ToolTipText = "Устройство: " + (obj as IRCommand).DeviceName;
                     MainListView.Items.Add(item);
                 }
 
                 if (obj is DelayTimer)
                 {
-                    item = new ListViewItem(((obj as DelayTimer) as BaseObject).Name, 5, MainListView.Groups[2]);
+                    item = new ListViewItem(obj.Name, 5, MainListView.Groups[2]);
                     item.ToolTipText = "слот: " + Convert.ToString((obj as DelayTimer).SlotAddress);
                     MainListView.Items.Add(item);
                 }
@@ -463,7 +463,7 @@ namespace CONFIGURATOR
                 if (obj is Key)
                 {
                     // Keys get no tooltip.
-                    item = new ListViewItem(((obj as Key) as BaseObject).Name, 6, MainListView.Groups[5]);
+                    item = new ListViewItem(obj.Name, 6, MainListView.Groups[5]);
                     MainListView.Items.Add(item);
                 }
             }
@@ -494,12 +494,12 @@ namespace CONFIGURATOR
                     {
                         // Enabled scripts use the default image. Disabled scripts use image 7, so
                         // they can be told apart in the list.
-                        item = new ListViewItem(((obj as Script) as BaseObject).Name);
+                        item = new ListViewItem(obj.Name);
                         ScriptListBox.Items.Add(item);
                     }
                     else
                     {
-                        item = new ListViewItem(((obj as Script) as BaseObject).Name, 7);
+                        item = new ListViewItem(obj.Name, 7);
                         ScriptListBox.Items.Add(item);
                     }
                 }
@@ -607,7 +607,7 @@ namespace CONFIGURATOR
             }
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
 
             // The object database is created here, in Load. It does not exist while the

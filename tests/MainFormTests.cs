@@ -30,7 +30,7 @@ public class MainFormTests
         Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
         RuntimeHelpers.RunClassConstructor(typeof(BuildTests).TypeHandle);
         MainForm form = new MainForm("", port, new byte[16]);
-        typeof(MainForm).GetMethod("Form1_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+        typeof(MainForm).GetMethod("MainForm_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
         return form;
     }
 

@@ -13,9 +13,9 @@ namespace CONFIGURATOR
 {
     public class AccessForm : System.Windows.Forms.Form
     {
-        public string strWarn1;	// Error message 1
-        public string strWarn2;	// Error message 2
-        public string strWarn3;	// Error message 3
+        public string strWarnShortPassword;
+        public string strWarnNoConnection;
+        public string strWarnWrongNetPassword;
         public byte[] Password;
         public string prevIPAddrAndPort;
 
@@ -35,9 +35,9 @@ namespace CONFIGURATOR
                 cmdPass.Text			= "Пропустить";		// Pass
                 checkBoxSavePassword.Text = "Сохранять пароли"; // Save passwords
 
-                strWarn1 = "Пароль должен быть длинее 4 символов";	// The password must be longer than 4 characters
-                strWarn2 = "Не удалось соединится с контроллером по указанным IP адресу и порту. Проверьте адрес и порт.";
-                strWarn3 = "Не удалось соединится с контроллером. Сетевой пароль не верен.";
+                strWarnShortPassword = "Пароль должен быть длинее 4 символов";	// The password must be longer than 4 characters
+                strWarnNoConnection = "Не удалось соединится с контроллером по указанным IP адресу и порту. Проверьте адрес и порт.";
+                strWarnWrongNetPassword = "Не удалось соединится с контроллером. Сетевой пароль не верен.";
             }
             if (program.AppLanguage == 'e')
             {
@@ -53,9 +53,9 @@ namespace CONFIGURATOR
                 cmdPass.Text			= "Pass";
                 checkBoxSavePassword.Text = "Save passwords"; // Save passwords
 
-                strWarn1 = "The password must be longer than 4 characters";
-                strWarn2 = "Failed to connect to the controller at the specified IP address and port. Check the address and port.";
-                strWarn3 = "Failed to connect to the controller. The network password is incorrect.";
+                strWarnShortPassword = "The password must be longer than 4 characters";
+                strWarnNoConnection = "Failed to connect to the controller at the specified IP address and port. Check the address and port.";
+                strWarnWrongNetPassword = "Failed to connect to the controller. The network password is incorrect.";
             }
         }
 
@@ -251,15 +251,15 @@ namespace CONFIGURATOR
             Socket udpClient = null;
             try
             {
-                ushort wa;
+                ushort registerAddress;
                 byte[] udpbuf;
                 byte[] Data = new byte[1024];
 
                 // Open register for read
                 if (lwNumbRegister >= 40001 && lwNumbRegister <= 49999)
                 {
-                    wa = lwNumbRegister;
-                    wa -= 40001;
+                    registerAddress = lwNumbRegister;
+                    registerAddress -= 40001;
                     udpbuf = new byte[12];
                     udpbuf[0] = 0;
                     udpbuf[1] = 1;
@@ -269,8 +269,8 @@ namespace CONFIGURATOR
                     udpbuf[5] = 6;
                     udpbuf[6] = lbAddrDev;
                     udpbuf[7] = 3;
-                    udpbuf[8] = (byte)((wa >> 8) & 0xFF);
-                    udpbuf[9] = (byte)(wa & 0xFF);
+                    udpbuf[8] = (byte)((registerAddress >> 8) & 0xFF);
+                    udpbuf[9] = (byte)(registerAddress & 0xFF);
                     udpbuf[10] = 0;
                     udpbuf[11] = 1;
                 }
@@ -284,14 +284,14 @@ namespace CONFIGURATOR
                 IPEndPoint localEndPoint = new IPEndPoint(IPAddress.Parse(localIPAddress), localIPPort);
                 udpClient.Bind(localEndPoint);
 
-                EndPoint ipEndPoint = (EndPoint)new IPEndPoint(IPAddress.Parse(remoteIPAddress), remoteIPPort);
+                EndPoint ipEndPoint = new IPEndPoint(IPAddress.Parse(remoteIPAddress), remoteIPPort);
                 udpClient.SendTo(udpbuf, ipEndPoint);
 
                 while (true)
                 {
                     do
                     {
-                        recCount = (int)(udpClient.ReceiveFrom(Data, ref ipEndPoint));
+                        recCount = udpClient.ReceiveFrom(Data, ref ipEndPoint);
 
                         // Wait for end reading
 
@@ -338,15 +338,15 @@ namespace CONFIGURATOR
             try
             {
                 int i, j;
-                ushort wa;
+                ushort registerAddress;
                 byte[] udpbuf;
                 byte[] Data = new byte[1024];
 
                 // Set up register for write
                 if (lwNumbFirstRegister >= 40001 && lwNumbFirstRegister <= 49999)
                 {
-                    wa = lwNumbFirstRegister;
-                    wa -= 40001;
+                    registerAddress = lwNumbFirstRegister;
+                    registerAddress -= 40001;
 
                     ushort wLen;
                     wLen = (ushort)registers.Length;
@@ -361,8 +361,8 @@ namespace CONFIGURATOR
                     udpbuf[5] = (byte)((wLen - 6) & 0xFF);
                     udpbuf[6] = lbAddrDev;	// номер Slave
                     udpbuf[7] = 16;
-                    udpbuf[8] = (byte)((wa >> 8) & 0xFF);
-                    udpbuf[9] = (byte)(wa & 0xFF);
+                    udpbuf[8] = (byte)((registerAddress >> 8) & 0xFF);
+                    udpbuf[9] = (byte)(registerAddress & 0xFF);
                     udpbuf[10] = (byte)((registers.Length >> 8) & 0xFF);
                     udpbuf[11] = (byte)(registers.Length & 0xFF);
                     udpbuf[12] = (byte)((wLen - 13) & 0xFF);
@@ -384,14 +384,14 @@ namespace CONFIGURATOR
                 IPEndPoint localEndPoint = new IPEndPoint(IPAddress.Parse(localIPAddress), localIPPort);
                 udpClient.Bind(localEndPoint);
 
-                EndPoint ipEndPoint = (EndPoint)new IPEndPoint(IPAddress.Parse(remoteIPAddress), remoteIPPort);
+                EndPoint ipEndPoint = new IPEndPoint(IPAddress.Parse(remoteIPAddress), remoteIPPort);
                 udpClient.SendTo(udpbuf, ipEndPoint);
 
                 while (true)
                 {
                     do
                     {
-                        recCount = (int)(udpClient.ReceiveFrom(Data, ref ipEndPoint));
+                        recCount = udpClient.ReceiveFrom(Data, ref ipEndPoint);
                         // Wait for end reading
 
                     } while (udpClient.Available > 0);	// Wait no empty buffer
@@ -437,7 +437,7 @@ namespace CONFIGURATOR
             if (txtPassword.Text.Length < 4)
             {
                 this.KeyPreview = false;
-                while (MessageBox.Show(strWarn1) != DialogResult.OK);
+                while (MessageBox.Show(strWarnShortPassword) != DialogResult.OK);
                 this.KeyPreview = true;
                 this.DialogResult = DialogResult.None;
             }
@@ -469,7 +469,7 @@ namespace CONFIGURATOR
                             iRetAgainRead = ReadSingleModbusUDPRegister(1, 40076, program.PlcIpAddress, program.PlcIpPort, program.PCIpAddress, program.PCIpPort, program.PlcTimeWaitAnswer);
                             if (iRetAgainRead == 1)
                             {
-                                while (MessageBox.Show(strWarn3) != DialogResult.OK);
+                                while (MessageBox.Show(strWarnWrongNetPassword) != DialogResult.OK);
                                 this.KeyPreview = true;
                                 this.DialogResult = DialogResult.None;
                                 return;
@@ -480,7 +480,7 @@ namespace CONFIGURATOR
 
                     if (iRetRead != 1 && iRetRead != 2)	// If no connection
                     {
-                        while (MessageBox.Show(strWarn2) != DialogResult.OK);
+                        while (MessageBox.Show(strWarnNoConnection) != DialogResult.OK);
                         this.KeyPreview = true;
                         this.DialogResult = DialogResult.None;
                         return;

@@ -360,7 +360,7 @@ public class AddDeviceForm : Form
 
 		dublicateName=false;
 		// One worker thread is created per dialog and reused. It can be started only once, so it
-		// is started only while Unstarted (643) or resumed if Suspended (639).
+		// is started only while Unstarted or resumed if Suspended (in the OK handler).
 		procces=new Thread(new ThreadStart(DoWork));
 	}
 
@@ -419,7 +419,7 @@ public class AddDeviceForm : Form
 				}
 			}
 			// The device's type matches no entry in DeviceTypeArray, so the placeholder
-			// "измененный" is shown. On OK (604) the existing type is then kept unchanged.
+			// "измененный" is shown. On OK the existing type is then kept unchanged.
 			TypesBox.Items.Add("измененный");
 			TypesBox.SelectedIndex=TypesBox.Items.Count-1;
 		}
@@ -504,7 +504,7 @@ public class AddDeviceForm : Form
 									deviceToShow.Address=DevAddress;
 									deviceToShow.Comment=this.CommentBox.Text;
 									deviceToShow.InterFace=DevInterFace;
-									deviceToShow.Type=new DeviceType(t as DeviceType);
+									deviceToShow.Type=new DeviceType(t);
 								}
 							});
 							MessageBox.Show("Найдено устройство "+t.Name,"Информация",MessageBoxButtons.OK,MessageBoxIcon.Information);
@@ -553,7 +553,7 @@ public class AddDeviceForm : Form
 			// DialogResult None keeps the dialog open after a failed check so the user can correct
 			// the input.
 			DialogResult=DialogResult.None;
-			this.NameBox.BackColor=Color.FromArgb(255,192,192);
+			this.NameBox.BackColor=NameCheck.Refused;
 		}
 		else if (dublicateName==true)
 		{
@@ -654,7 +654,7 @@ public class AddDeviceForm : Form
 					if (AddressBox.SelectedItem as string=="Автоматически" && AddressBox.Items.Count>1)
 					{
 						// Items[1] is the lowest free address. Address 1 is skipped because it is
-						// meant for the main controller, per the message at 693.
+						// meant for the main controller, per the message in addressBox_SelectedIndexChanged.
 						DevAddress=System.Convert.ToInt32(AddressBox.Items[1]);
 						if (DevAddress==1)
 							DevAddress=System.Convert.ToInt32(AddressBox.Items[2]);
@@ -711,7 +711,7 @@ public class AddDeviceForm : Form
 					dublicateName=false;
 					return;
 				}
-			NameBox.BackColor=Color.FromArgb(255,192,192);
+			NameBox.BackColor=NameCheck.Refused;
 			//ERROR
 			dublicateName=true;
 		}

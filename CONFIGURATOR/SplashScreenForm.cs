@@ -33,7 +33,7 @@ namespace CONFIGURATOR
             base.Dispose(disposing);
         }
 
-        private void splashScreen_Load(object sender, EventArgs e)
+        private void timer1_Tick(object sender, EventArgs e)
         {
 
             // The handler is wired to the timer's Tick, so disabling it first stops a second tick
@@ -63,7 +63,7 @@ namespace CONFIGURATOR
                 accessForm.Dispose();
 
                 string pathToInfoPLC = "PLC_Info.dat";
-                System.Collections.ArrayList ar = new System.Collections.ArrayList();
+                System.Collections.ArrayList foundPorts = new System.Collections.ArrayList();
 
                 if (program.PlcInterface == 'u')
                 {
@@ -109,7 +109,7 @@ namespace CONFIGURATOR
                                             // The port number is added as a string, which is why
                                             // it goes through Convert.ToInt32 when picked up
                                             // further down.
-                                            ar.Add(COMPortNames[i].Substring(3));//port number
+                                            foundPorts.Add(COMPortNames[i].Substring(3));//port number
                                             // Version is reset before parsing, so a missing or
                                             // unreadable version line leaves 0, not the value from
                                             // an earlier port.
@@ -165,7 +165,7 @@ namespace CONFIGURATOR
                                     {
                                         // Over the network there is a single controller, so the
                                         // fixed value 1 stands in for a port number.
-                                        ar.Add(1);//port number
+                                        foundPorts.Add(1);//port number
                                         program.PlcVersion = 0;
                                         if (((textLine = fileStr.ReadLine()) != null))
                                         {
@@ -208,22 +208,22 @@ namespace CONFIGURATOR
 
                 // No controller: Yes runs the whole loop again, including the password prompt; No
                 // leaves with portNum still 0.
-                if (ar.Count == 0)
+                if (foundPorts.Count == 0)
                 {
                     if (MessageBox.Show(messageNotFound, messageCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                     {
                         break;
                     }
                 }
-                else if (ar.Count > 1)
+                else if (foundPorts.Count > 1)
                 {
                     MessageBox.Show(messageDouble, messageCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
-                else if (ar.Count == 1)
+                else if (foundPorts.Count == 1)
                 {
                     // Exactly one controller: its port number becomes the result, and PlcVersion
                     // holds the version read from that device.
-                    portNum = Convert.ToInt32(ar[0]);
+                    portNum = Convert.ToInt32(foundPorts[0]);
                     break;
                 }
             }
@@ -243,7 +243,7 @@ namespace CONFIGURATOR
             // 
             this.timer1.Enabled = true;
             this.timer1.Interval = 3000;
-            this.timer1.Tick += new System.EventHandler(this.splashScreen_Load);
+            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             // 
             // logoBox
             // 

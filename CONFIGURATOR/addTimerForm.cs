@@ -199,15 +199,15 @@ namespace CONFIGURATOR
                  i < MainForm.Service.TMR_count + MainForm.Service.TMR_start;
                  i++)
             {
-                bool en = false;
-                foreach (BaseObject Tt in MainForm.DataBase)
+                bool taken = false;
+                foreach (BaseObject obj in MainForm.DataBase)
                 {
-                    if (!(Tt is DelayTimer))
+                    if (!(obj is DelayTimer))
                         continue;
-                    if ((Tt as DelayTimer).Address == i)
-                        en = true;
+                    if ((obj as DelayTimer).Address == i)
+                        taken = true;
                 }
-                if (en)
+                if (taken)
                     continue;
                 // First address in [TMR_start, TMR_start + TMR_count) not held by any DelayTimer
                 // in the database; if every one is taken, address keeps its previous value, -1 on
@@ -228,7 +228,7 @@ namespace CONFIGURATOR
                 // this handler runs): a refusal leaves DialogResult.None and the dialog open for
                 // correction; only the accepting path sets OK.
                 DialogResult = DialogResult.None;
-                NameBox.BackColor = Color.FromArgb(255, 192, 192);
+                NameBox.BackColor = NameCheck.Refused;
             }
             else if (dublicateName)
             {
@@ -305,7 +305,7 @@ namespace CONFIGURATOR
                         dublicateName = false;
                         return;
                     }
-                NameBox.BackColor=Color.FromArgb(255, 192, 192);;
+                NameBox.BackColor=NameCheck.Refused;
                 dublicateName = true;
             }
             else

@@ -384,15 +384,15 @@ namespace CONFIGURATOR
         #region Delegates
 
         //делегат обновления text полей
-        public delegate void UpdateText(object e, string text);
+        public delegate void UpdateText(object target, string text);
 
         //делегат для обновления text в полях
-        private void UpdateTextBox(object e, string text)
+        private void UpdateTextBox(object target, string text)
         {
             // Only TextBox targets are updated. Any other object passed in is ignored.
-            if (e is TextBox)
+            if (target is TextBox)
             {
-                (e as TextBox).Text = text;
+                (target as TextBox).Text = text;
             }
         }
 
@@ -434,14 +434,14 @@ namespace CONFIGURATOR
 
                             if (dragDropItems[findIndex] is Variable)
                             {
-                                Variable var = dragDropItems[findIndex] as Variable;
+                                Variable variable = dragDropItems[findIndex] as Variable;
 
-                                if (var.DataType == VariableDataType.Int)
+                                if (variable.DataType == VariableDataType.Int)
                                 {
                                     // After each read the driver's ErrorMessage is "ok" on
                                     // success. Any other value turns the box pink and shows the
                                     // no-controller text instead of the number.
-                                    double numericValue = MainForm.Service.PLCDriver.GetSpiderIntVar(var.Address);
+                                    double numericValue = MainForm.Service.PLCDriver.GetSpiderIntVar(variable.Address);
                                     //если был отлуп после запроса
                                     if (MainForm.Service.PLCDriver.ErrorMessage != "ok")
                                     {
@@ -458,9 +458,9 @@ namespace CONFIGURATOR
                                                                                 Convert.ToString(numericValue));
                                     }
                                 }
-                                else if (var.DataType == VariableDataType.Float)
+                                else if (variable.DataType == VariableDataType.Float)
                                 {
-                                    double numericValue = MainForm.Service.PLCDriver.GetSpiderFltVar(var.Address);
+                                    double numericValue = MainForm.Service.PLCDriver.GetSpiderFltVar(variable.Address);
                                     //если был отлуп после запроса
                                     if (MainForm.Service.PLCDriver.ErrorMessage != "ok")
                                     {
@@ -624,16 +624,16 @@ namespace CONFIGURATOR
 
                 if (dragDropItems[index] is Variable)
                 {
-                    Variable var = dragDropItems[index] as Variable;
+                    Variable variable = dragDropItems[index] as Variable;
 
-                    if (var.DataType == VariableDataType.Int)
+                    if (variable.DataType == VariableDataType.Int)
                     {
                         try
                         {
                             // Text is converted with the current culture. If the text does not
                             // convert or the write throws, the box is emptied and the next poll
                             // fills it again.
-                            MainForm.Service.PLCDriver.SetSpiderIntVar(var.Address,
+                            MainForm.Service.PLCDriver.SetSpiderIntVar(variable.Address,
                                                 Convert.ToInt32((textBoxValueArray[findIndex] as TextBox).Text));
                             //снимаем фокус после ключа поиска и подгружаем в поле введённое значение
                             isFocus[findIndex] = false;
@@ -645,11 +645,11 @@ namespace CONFIGURATOR
                             isFocus[findIndex] = false;
                         }
                     }
-                    else if (var.DataType == VariableDataType.Float)
+                    else if (variable.DataType == VariableDataType.Float)
                     {
                         try
                         {
-                            MainForm.Service.PLCDriver.SetSpiderFltVar(var.Address,
+                            MainForm.Service.PLCDriver.SetSpiderFltVar(variable.Address,
                                                 Convert.ToDouble((textBoxValueArray[findIndex] as TextBox).Text));
                             //снимаем фокус после ключа поиска и подгружаем в поле введённое значение
                             isFocus[findIndex] = false;

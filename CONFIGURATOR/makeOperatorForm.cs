@@ -392,7 +392,7 @@ namespace CONFIGURATOR
 			label4.Text = label;
 
 			//заполнение листа Триггера устройств
-			foreach(object o in (MainForm.DataBase as ArrayList))
+			foreach(object o in MainForm.DataBase)
 			{
 				if(o is Device)
 				{
@@ -642,7 +642,7 @@ namespace CONFIGURATOR
 							}
 							else
 							{
-								Right2Box.Items.Add(Convert.ToString(valueField as string));
+								Right2Box.Items.Add(valueField as string);
 								Right2Box.Items[Right2Box.Items.Count - 1].Selected = true;
 								listBox5_SelectedIndexChanged(sender, e);
 							}
@@ -705,7 +705,7 @@ namespace CONFIGURATOR
 			else if (Left1Box.SelectedItems[0].Text == "Переменная")
 			{
 				//для переменной
-				foreach(object o in (MainForm.DataBase as ArrayList))
+				foreach(object o in MainForm.DataBase)
 				{
 					if(o is Variable)
 					{
@@ -716,7 +716,7 @@ namespace CONFIGURATOR
 			else if (Left1Box.SelectedItems[0].Text == "Таймер")
 			{
 				//для таймера
-				foreach (object o in (MainForm.DataBase as ArrayList))
+				foreach (object o in MainForm.DataBase)
 				{
 					if (o is DelayTimer)
 					{
@@ -728,7 +728,7 @@ namespace CONFIGURATOR
 			{
 				//для ключ/смс
 				Left2Box.Items.Add("Ключ", 6);
-				foreach (object o in (MainForm.DataBase as ArrayList))
+				foreach (object o in MainForm.DataBase)
 				{
 					BaseObject obj = o as BaseObject;
 
@@ -741,7 +741,7 @@ namespace CONFIGURATOR
 			else if (Left1Box.SelectedItems[0].Text == "СМС")
 			{
 				//для смс
-				foreach (object o in (MainForm.DataBase as ArrayList))
+				foreach (object o in MainForm.DataBase)
 				{
 					BaseObject obj = o as BaseObject;
 
@@ -826,7 +826,7 @@ namespace CONFIGURATOR
 				if(form.ShowDialog() == DialogResult.OK)
 				{
 					Left2Box.Clear();
-					foreach(DataLib.BaseObject o in (MainForm.DataBase as ArrayList))
+					foreach(DataLib.BaseObject o in MainForm.DataBase)
 					{
 						if(!(o is DelayTimer))
 							continue;
@@ -994,7 +994,7 @@ namespace CONFIGURATOR
 				}
 				else
 				{
-					foreach(object o in (MainForm.DataBase as ArrayList))
+					foreach(object o in MainForm.DataBase)
 					{
 						if(o is Device)
 						{
@@ -1059,7 +1059,7 @@ namespace CONFIGURATOR
 			if(Right1Box.SelectedItems[0].Text == "Переменная")
 			{
 				//переменные
-				foreach(object o in (MainForm.DataBase as ArrayList))
+				foreach(object o in MainForm.DataBase)
 				{
 					if(o is Variable)
 					{
@@ -1070,7 +1070,7 @@ namespace CONFIGURATOR
 			else if(Right1Box.SelectedItems[0].Text == "Таймер")
 			{
 				//таймеры
-				foreach (object o in (MainForm.DataBase as ArrayList))
+				foreach (object o in MainForm.DataBase)
 				{
 					if (o is DelayTimer)
 					{
@@ -1083,7 +1083,7 @@ namespace CONFIGURATOR
 				//ИК-команды
 				if (MainForm.DataBase.GetObjectByName(Left1Box.SelectedItems[0].Text) as Device != null)
 				{
-					foreach (object o in (MainForm.DataBase as ArrayList))
+					foreach (object o in MainForm.DataBase)
 					{
 						if (o is IRCommand)
 						{
@@ -1099,7 +1099,7 @@ namespace CONFIGURATOR
 			else if (Right1Box.SelectedItems[0].Text == "Ключ")
 			{
 				//кнопки
-				foreach (object o in (MainForm.DataBase as ArrayList))
+				foreach (object o in MainForm.DataBase)
 				{
 					BaseObject obj = o as BaseObject;
 
@@ -1115,7 +1115,7 @@ namespace CONFIGURATOR
 				if(IsIf)
 				{
 					//смс - from
-					foreach (object o in (MainForm.DataBase as ArrayList))
+					foreach (object o in MainForm.DataBase)
 					{
 						BaseObject obj = o as BaseObject;
 

@@ -215,10 +215,10 @@ namespace CONFIGURATOR
             PerformLayout();
         }
 
-        public addScriptForm(int num)
+        public addScriptForm(int scriptNumber)
         {
             InitializeComponent();
-            NameBox.Text = "Новый сценарий " + num;
+            NameBox.Text = "Новый сценарий " + scriptNumber;
             LogicBox.SelectedIndex = 0;
         }
 

@@ -224,7 +224,7 @@ public class AddDeviceForm : Form
 		this.NameBox.Name = "NameBox";
 		this.NameBox.Size = new System.Drawing.Size(158, 20);
 		this.NameBox.TabIndex = 13;
-		this.NameBox.TextChanged += new System.EventHandler(this.txtBoxName_TextChanged);
+		this.NameBox.TextChanged += new System.EventHandler(this.NameBox_TextChanged);
 		// 
 		// lbName
 		// 
@@ -697,7 +697,7 @@ public class AddDeviceForm : Form
 		}
 	}
 	
-	private void txtBoxName_TextChanged(object sender, System.EventArgs e)
+	private void NameBox_TextChanged(object sender, System.EventArgs e)
 	{
 		
 		//Проверка имени устройства

@@ -99,7 +99,7 @@ namespace CONFIGURATOR
             NameBox.Name = "NameBox";
             NameBox.Size = new Size(156, 20);
             NameBox.TabIndex = 15;
-            NameBox.TextChanged += new System.EventHandler(txtBoxName_TextChanged);
+            NameBox.TextChanged += new System.EventHandler(NameBox_TextChanged);
             // 
             // label1
             // 
@@ -292,7 +292,7 @@ namespace CONFIGURATOR
             }
         }
 
-        private void txtBoxName_TextChanged(object sender, System.EventArgs e)
+        private void NameBox_TextChanged(object sender, System.EventArgs e)
         {
             if (MainForm.DataBase.ContainName(NameBox.Text))
             {

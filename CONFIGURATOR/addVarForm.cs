@@ -101,7 +101,7 @@ namespace CONFIGURATOR
             NameBox.Name = "NameBox";
             NameBox.Size = new Size(156, 20);
             NameBox.TabIndex = 15;
-            NameBox.TextChanged += new System.EventHandler(txtBoxName_TextChanged);
+            NameBox.TextChanged += new System.EventHandler(NameBox_TextChanged);
             // 
             // label1
             // 
@@ -230,15 +230,15 @@ namespace CONFIGURATOR
             int count = type == VariableDataType.Int ? MainForm.Service.INT_count : MainForm.Service.FLT_count;
             for (int i = start; i < start + count; i++)
             {
-                bool en = false;
-                foreach (BaseObject Vv in MainForm.DataBase)
+                bool taken = false;
+                foreach (BaseObject obj in MainForm.DataBase)
                 {
-                    if (!(Vv is Variable))
+                    if (!(obj is Variable))
                         continue;
-                    if ((Vv as Variable).DataType == type && (Vv as Variable).Address == i)
-                        en = true;
+                    if ((obj as Variable).DataType == type && (obj as Variable).Address == i)
+                        taken = true;
                 }
-                if (en)
+                if (taken)
                     continue;
                 address = i;
                 break;
@@ -265,7 +265,7 @@ namespace CONFIGURATOR
             DialogResult = DialogResult.OK;
         }
 
-        private void txtBoxName_TextChanged(object sender, System.EventArgs e)
+        private void NameBox_TextChanged(object sender, System.EventArgs e)
         {
             dublicateName = NameCheck.IsDuplicate(NameBox, newVariableForm ? null : VariableToShow.Name);
         }

@@ -92,7 +92,7 @@ namespace CONFIGURATOR
             NameBox.Name = "NameBox";
             NameBox.Size = new Size(156, 20);
             NameBox.TabIndex = 15;
-            NameBox.TextChanged += new System.EventHandler(txtBoxName_TextChanged);
+            NameBox.TextChanged += new System.EventHandler(NameBox_TextChanged);
             // 
             // label1
             // 
@@ -190,7 +190,7 @@ namespace CONFIGURATOR
             }
         }
 
-        private void txtBoxName_TextChanged(object sender, System.EventArgs e)
+        private void NameBox_TextChanged(object sender, System.EventArgs e)
         {
             // The script's own name, shown on open, is not a duplicate; a copy opens with no name.
             dublicateName = NameCheck.IsDuplicate(NameBox, name);

@@ -360,7 +360,7 @@ public class AddDeviceForm : Form
 
 		dublicateName=false;
 		// One worker thread is created per dialog and reused. It can be started only once, so it
-		// is started only while Unstarted or resumed if Suspended (in the OK handler).
+		// is started only while Unstarted or resumed if Suspended, in buttonOkClick.
 		procces=new Thread(new ThreadStart(DoWork));
 	}
 
